@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace WixSharpHelpers
+{
+   public interface IPrinterHelper
+    {
+        List<string> GetPdfCreatorPrinters();
+    }
+}

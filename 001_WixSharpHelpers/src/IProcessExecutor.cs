@@ -1,0 +1,9 @@
+using Microsoft.Deployment.WindowsInstaller;
+
+namespace WixSharpHelpers
+{
+    public interface IProcessExecutor
+    {
+        ActionResult ExecuteProcess(string path, string actionName, string arguments);
+    }
+}

@@ -1,0 +1,11 @@
+using taldario.PDFCreator.Setup.Shared.Helper;
+
+namespace taldario.PDFCreator.Setup.GUI.DesignTime
+{
+    public class DesignTimeLicenseStatusHelper : LicenseStatusHelper
+    {
+        public DesignTimeLicenseStatusHelper() : base(new DesignTimeEditionProperties())
+        {
+        }
+    }
+}

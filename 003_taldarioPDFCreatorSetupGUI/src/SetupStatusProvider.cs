@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI
+{
+    public class SetupStatusProvider : ISetupStatusProvider
+    {
+        public SetupStatus Status { get; } = new SetupStatus();
+    }
+}
