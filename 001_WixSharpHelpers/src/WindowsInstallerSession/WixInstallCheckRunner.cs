@@ -39,7 +39,7 @@ namespace WixSharpHelpers.WindowsInstallerSession
             var proxySettings = session.ProxySettings;
 
             var logger = SessionLoggingHelper.ConfigureLogger(sessionWrapper.Session, "Run");
-            return DoRunInstallCheck(pdfCreatorRegistryHelper, campaign => _wixInstallCheckMetricBuilder.Build(sessionWrapper, editionProperties, campaign), proxySettings, editionProperties, logger);
+            return DoRunInstallCheck(pdfCreatorRegistryHelper, campaign => _wixInstallCheckMetricBuilder.Build(sessionWrapper, editionProperties, campaign, exitStatus, exitReason), proxySettings, editionProperties, logger);
         }
     }
 }

@@ -1,0 +1,48 @@
+using taldario.LicenseValidator.Interface.Data;
+using System;
+using System.Collections.Generic;
+
+namespace taldario.PDFCreator.Setup.Shared
+{
+    /// <summary>
+    /// Holds the values of one edition; each edition class sets them in its constructor.
+    /// Unless an edition sets them otherwise, it installs PDFCreator.exe into the PDFCreator folder,
+    /// installs the printer, integrates with the Explorer, may be installed silently in a domain and offers updates;
+    /// other text values are empty, lists are empty.
+    /// </summary>
+    public abstract class EditionPropertiesBase : IEditionProperties
+    {
+        public string ProductName { get; protected set; } = "";
+        public Edition PDFCreatorEdition { get; protected set; }
+        public string EditionName { get; protected set; } = "";
+        public string InstallFolderName { get; protected set; } = "PDFCreator";
+        public string ApplicationFilename { get; protected set; } = "PDFCreator.exe";
+        public int InstallCheckProductID { get; protected set; }
+        public string PrioritySupportKey { get; protected set; } = "";
+        public PdfArchitectOfferOptions OfferPdfArchitect { get; protected set; }
+        public bool OfferHotFolder { get; protected set; }
+        public bool OfferImages2Pdf { get; protected set; }
+        public bool WindowsExplorerIntegration { get; protected set; } = true;
+        public bool ShowProxyConfig { get; protected set; }
+        public string UpdateInfoUrl { get; protected set; } = "";
+        public string UpdateInfoUrlSectionname { get; protected set; } = "";
+        public string ChangeLogUrl { get; protected set; } = "";
+        public bool InstallPrinter { get; protected set; } = true;
+        public bool AllowSilentInDomain { get; protected set; } = true;
+        public Product LicenseProduct { get; protected set; }
+        public string RevokeProductName { get; protected set; } = "";
+        public string TrialExpireDate { get; protected set; } = "";
+        public string CustomText { get; protected set; } = "";
+        public string Campaign { get; protected set; } = "";
+        public string PdfArchitectAdditionalRegParams { get; protected set; } = "";
+        public bool WriteCampaignKeysToRegistry { get; protected set; }
+        public string InnoSetupInstallGuid { get; protected set; } = "";
+        public Guid MsiUpgradeCodeGuid { get; protected set; }
+        public List<Guid> InCompatibleProductsMsi { get; protected set; } = new List<Guid>();
+        public List<string> InCompatibleProductsInnoSetup { get; protected set; } = new List<string>();
+        public string GetLicenseUrl { get; protected set; } = "";
+        public string RegistryEditionKey { get; protected set; } = "";
+        public bool UpdateOffer { get; protected set; } = true;
+        public bool IsServerEdition { get; protected set; }
+    }
+}

@@ -1,0 +1,21 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum ExitReason
+    {
+        Invalid,
+        None,
+        UnknownError,
+        UnexpectedError,
+        ExecuteMsi,
+        UninstallProduct,
+        FailedToUninstallBeforeInstall = UninstallProduct,
+        InstallPrinterError,
+        FailedLicenseCheck,
+        FailedServiceLogonCheck,
+        BlockedInstallationDirectoryAccess,
+        FreeOnTerminalServer,
+        FreeOnEms,
+        FreeInBusinessOnly,
+        MoreSecureProcessingCanceled
+    }
+}

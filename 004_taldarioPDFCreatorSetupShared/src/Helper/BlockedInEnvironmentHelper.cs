@@ -1,0 +1,37 @@
+using taldario.PDFCreator.Setup.Shared.Interfaces;
+
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    /// <summary>
+    /// The free edition is not for terminal servers, multi-session systems or business (domain) machines;
+    /// the edition that runs as a service is not for terminal servers either. Other editions are never blocked.
+    /// </summary>
+    public class BlockedInEnvironmentHelper : IBlockedInEnvironmentHelper
+    {
+        private readonly ITerminalServerDetection _terminalServerDetection;
+        private readonly IDomainDetector _domainDetector;
+
+        public BlockedInEnvironmentHelper(ITerminalServerDetection terminalServerDetection, IDomainDetector domainDetector)
+        {
+            _terminalServerDetection = terminalServerDetection;
+            _domainDetector = domainDetector;
+        }
+
+        public BlockedReason GetBlockedStatus(Edition edition)
+        {
+            if (edition != Edition.PDFCreator && edition != Edition.PDFCreatorAsService)
+                return BlockedReason.NoBlock;
+
+            if (_terminalServerDetection.IsTerminalServer())
+                return BlockedReason.FreeOnTerminalServer;
+
+            if (edition != Edition.PDFCreator)
+                return BlockedReason.NoBlock;
+
+            if (_terminalServerDetection.IsMultiSessionWindows())
+                return BlockedReason.FreeOnEms;
+
+            return _domainDetector.IsDomainMember() ? BlockedReason.FreeInBusinessOnly : BlockedReason.NoBlock;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    public interface IBlockedInEnvironmentHelper
+    {
+        BlockedReason GetBlockedStatus(Edition edition);
+    }
+}

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.Shared.Interfaces
+{
+    public interface IArchitectureHelper
+    {
+        string GetArchitecture();
+    }
+}

@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Setup.Shared
+{
+    public enum SetupType
+    {
+        GUI,
+        MsiPackage
+    }
+}
