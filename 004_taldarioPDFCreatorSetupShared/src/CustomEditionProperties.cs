@@ -1,6 +1,4 @@
-using taldario.LicenseValidator.Interface.Data;
 using System;
-using System.Collections.Generic;
 
 namespace taldario.PDFCreator.Setup.Shared
 {
@@ -10,23 +8,14 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{E2828FD8-83CD-4EDA-BE2A-49C453E429F8}";
 
         public CustomEditionProperties()
+            : base(Edition.Custom, "Custom", 5, UpgradeCode, InnoSetupAppId)
         {
-            ProductName = "PDFCreator Custom";
-            PDFCreatorEdition = Edition.Custom;
-            EditionName = "Custom";
-            InstallCheckProductID = 5;
-            PrioritySupportKey = "pdfcreator_custom";
-            OfferHotFolder = true;
-            OfferImages2Pdf = true;
-            ShowProxyConfig = true;
+            // A custom edition is made for one customer: it is not sold in the shop and gets no update offers.
+            UpdateInfoUrl = "";
+            UpdateInfoUrlSectionname = "";
+            ChangeLogUrl = "";
             UpdateOffer = false;
-            LicenseProduct = new Product(ProductName);
-            RevokeProductName = ProductName;
-            InnoSetupInstallGuid = InnoSetupAppId;
-            MsiUpgradeCodeGuid = UpgradeCode;
-            InCompatibleProductsMsi = new List<Guid> { ServerEditionProperties.UpgradeCode };
-            InCompatibleProductsInnoSetup = new List<string> { ServerEditionProperties.InnoSetupAppId };
-            RegistryEditionKey = "PDFCreatorCustom";
+            GetLicenseUrl = "";
         }
     }
 }

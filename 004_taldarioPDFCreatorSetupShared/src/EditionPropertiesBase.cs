@@ -12,6 +12,41 @@ namespace taldario.PDFCreator.Setup.Shared
     /// </summary>
     public abstract class EditionPropertiesBase : IEditionProperties
     {
+        protected EditionPropertiesBase()
+        {
+        }
+
+        /// <summary>
+        /// A licensed edition "PDFCreator &lt;editionName&gt;": it is sold, supported, updated and kept in the registry
+        /// under keys made from its edition name, offers all components and the proxy settings, and does not go
+        /// together with the server edition.
+        /// </summary>
+        protected EditionPropertiesBase(Edition edition, string editionName, int installCheckProductId, Guid upgradeCode, string innoSetupAppId)
+        {
+            var key = "PDFCreator" + editionName.Replace(" ", "");
+            var slug = "pdfcreator-" + editionName.ToLower().Replace(" ", "-");
+
+            ProductName = "PDFCreator " + editionName;
+            PDFCreatorEdition = edition;
+            EditionName = editionName;
+            InstallCheckProductID = installCheckProductId;
+            PrioritySupportKey = slug.Replace("-", "_");
+            OfferHotFolder = true;
+            OfferImages2Pdf = true;
+            ShowProxyConfig = true;
+            UpdateInfoUrl = "https://updates.example/" + slug + "/update-info.txt";
+            UpdateInfoUrlSectionname = key;
+            ChangeLogUrl = "https://updates.example/" + slug + "/changelog.json";
+            LicenseProduct = new Product(ProductName);
+            RevokeProductName = ProductName;
+            InnoSetupInstallGuid = innoSetupAppId;
+            MsiUpgradeCodeGuid = upgradeCode;
+            InCompatibleProductsMsi = new List<Guid> { ServerEditionProperties.UpgradeCode };
+            InCompatibleProductsInnoSetup = new List<string> { ServerEditionProperties.InnoSetupAppId };
+            GetLicenseUrl = "https://go.vendor.example/PDFCreator/Setup/Shop/" + key;
+            RegistryEditionKey = key;
+        }
+
         public string ProductName { get; protected set; } = "";
         public Edition PDFCreatorEdition { get; protected set; }
         public string EditionName { get; protected set; } = "";

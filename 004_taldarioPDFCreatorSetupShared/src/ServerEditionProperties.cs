@@ -1,4 +1,3 @@
-using taldario.LicenseValidator.Interface.Data;
 using System;
 using System.Collections.Generic;
 
@@ -10,27 +9,13 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{1A244DC5-A637-4C63-B581-B095A50A3D60}";
 
         public ServerEditionProperties()
+            : base(Edition.Server, "Server", 4, UpgradeCode, InnoSetupAppId)
         {
-            ProductName = "PDFCreator Server";
-            PDFCreatorEdition = Edition.Server;
-            EditionName = "Server";
-            InstallCheckProductID = 4;
-            PrioritySupportKey = "pdfcreator_server";
             InstallFolderName = "PDFCreator Server";
             ApplicationFilename = "PDFCreatorServer.exe";
             WindowsExplorerIntegration = false;
-            ShowProxyConfig = true;
-            UpdateInfoUrl = "https://updates.example/pdfcreator-server/update-info.txt";
-            UpdateInfoUrlSectionname = "PDFCreatorServer";
-            ChangeLogUrl = "https://updates.example/pdfcreator-server/changelog.json";
-            LicenseProduct = new Product(ProductName);
-            RevokeProductName = ProductName;
-            InnoSetupInstallGuid = InnoSetupAppId;
-            MsiUpgradeCodeGuid = UpgradeCode;
             InCompatibleProductsMsi = new List<Guid> { FreeEditionProperties.UpgradeCode, ProfessionalEditionProperties.UpgradeCode, TerminalServerEditionProperties.UpgradeCode, CustomEditionProperties.UpgradeCode };
             InCompatibleProductsInnoSetup = new List<string> { FreeEditionProperties.InnoSetupAppId, ProfessionalEditionProperties.InnoSetupAppId, TerminalServerEditionProperties.InnoSetupAppId, CustomEditionProperties.InnoSetupAppId };
-            GetLicenseUrl = "https://go.vendor.example/PDFCreator/Setup/Shop/PDFCreatorServer";
-            RegistryEditionKey = "PDFCreatorServer";
             IsServerEdition = true;
         }
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Windows Installer's database of installed products. It is kept plainly in the registry:
 // one key per installed product under HKEY_CURRENT_USER\Software\StandIns\WindowsInstaller\Products,
-// named after its product code, with the values ProductName, VersionString and UpgradeCode.
+// named after its product code, with the values ProductCode, ProductName, VersionString and UpgradeCode
+// (the code is kept as a value too: key names may not keep their case).
 // The host (an example, a test, the installer stand-in) records products here; AppSearch reads them.
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,7 @@ namespace Microsoft.Deployment.WindowsInstaller
         {
             using (var key = Registry.CurrentUser.CreateSubKey(ProductsKey + "\\" + productCode))
             {
+                key.SetValue("ProductCode", productCode);
                 key.SetValue("ProductName", productName);
                 key.SetValue("VersionString", version);
                 key.SetValue("UpgradeCode", upgradeCode);
@@ -39,7 +41,7 @@ namespace Microsoft.Deployment.WindowsInstaller
         {
             using (var key = Registry.CurrentUser.OpenSubKey(ProductsKey))
             {
-                return key?.GetSubKeyNames().ToList() ?? new List<string>();
+                return key?.GetSubKeyNames().Select(p => GetValue(p, "ProductCode")).ToList() ?? new List<string>();
             }
         }
     }
