@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing
+{
+    public interface IPdfToolsLicensing
+    {
+        bool Apply();
+    }
+}

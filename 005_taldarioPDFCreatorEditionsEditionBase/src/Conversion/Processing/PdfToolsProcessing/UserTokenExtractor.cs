@@ -1,0 +1,8 @@
+using taldario.PDFCreator.Conversion.Processing.PdfProcessingInterface;
+
+namespace taldario.PDFCreator.Conversion.Processing.PdfToolsProcessing
+{
+    public class UserTokenExtractor : IUserTokenExtractor
+    {
+    }
+}

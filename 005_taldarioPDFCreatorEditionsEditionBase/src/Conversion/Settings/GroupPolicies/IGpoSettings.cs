@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.Conversion.Settings.GroupPolicies
+{
+    public interface IGpoSettings
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.Core.Services.Update
+{
+    public class UpdateHelper : IUpdateHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.Core.SettingsManagement.DefaultSettings
+{
+    public interface IBaseSettingsBuilder
+    {
+    }
+}

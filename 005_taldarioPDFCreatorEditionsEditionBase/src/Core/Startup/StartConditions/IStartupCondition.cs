@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Core.Startup.StartConditions
+{
+    public interface IStartupCondition
+    {
+        StartupConditionResult Check();
+    }
+}

@@ -1,0 +1,8 @@
+using taldario.Obsidian.Interaction;
+
+namespace taldario.PDFCreator.UI.Interactions
+{
+    public class LicenseInteraction : IInteraction
+    {
+    }
+}

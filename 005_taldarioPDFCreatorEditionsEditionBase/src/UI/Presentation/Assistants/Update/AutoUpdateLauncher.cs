@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.UI.Presentation.Assistants.Update
+{
+    public class AutoUpdateLauncher : IUpdateLauncher
+    {
+    }
+}

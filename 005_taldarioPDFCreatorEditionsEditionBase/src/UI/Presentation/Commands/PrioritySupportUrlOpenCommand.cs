@@ -1,0 +1,6 @@
+namespace taldario.PDFCreator.UI.Presentation.Commands
+{
+    public class PrioritySupportUrlOpenCommand : IPrioritySupportUrlOpenCommand
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Controls;
+
+namespace taldario.PDFCreator.UI.Presentation.UserControls.Settings.License
+{
+    public class LicenseSettingsView : UserControl
+    {
+    }
+}

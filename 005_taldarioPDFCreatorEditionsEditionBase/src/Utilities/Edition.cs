@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Utilities
+{
+    public enum Edition
+    {
+        TerminalServer
+    }
+}

@@ -1,0 +1,8 @@
+// Stand-in for taldario.LicenseValidator (the licence library): the licence server always refuses, so no licence is ever valid here.
+
+namespace taldario.LicenseValidator.Interface
+{
+    public interface IOfflineActivator
+    {
+    }
+}

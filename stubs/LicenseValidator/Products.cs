@@ -1,0 +1,9 @@
+// Stand-in for taldario.LicenseValidator (the licence library): the licence server always refuses, so no licence is ever valid here.
+
+namespace taldario.LicenseValidator.Interface.Data
+{
+    public static class Products
+    {
+        public static Product PdfCreatorTerminalServer { get; } = new Product("PDFCreatorTerminalServer");
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for taldario.LicenseValidator (the licence library): the licence server always refuses, so no licence is ever valid here.
+
+namespace taldario.LicenseValidator.Data
+{
+    public enum RegistryHive
+    {
+        CurrentUser,
+        LocalMachine
+    }
+}
