@@ -9,5 +9,16 @@ namespace taldario.LicenseValidator.Interface
     {
         /// <summary>The activation of the saved licence key, or why there is none.</summary>
         Option<Activation, LicenseError> GetSavedActivation();
+
+        /// <summary>The saved licence key (without dashes), if any.</summary>
+        Option<string> GetSavedLicenseKey();
+
+        /// <summary>Activates the key at the licence server and saves the activation when it is granted.</summary>
+        Option<Activation, LicenseError> ActivateWithKey(string licenseKey);
+
+        /// <summary>Activates the key at the licence server; nothing is saved.</summary>
+        Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey);
+
+        void SaveActivation(Activation activation);
     }
 }

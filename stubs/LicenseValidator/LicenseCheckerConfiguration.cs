@@ -1,5 +1,6 @@
 // Stand-in for taldario.LicenseValidator (the licence library): the licence server always refuses, so no licence is ever valid here.
 
+using System.Net;
 using taldario.LicenseValidator.Interface.Data;
 
 namespace taldario.LicenseValidator.Data
@@ -20,5 +21,11 @@ namespace taldario.LicenseValidator.Data
 
         /// <summary>Also take the licence saved for all users (local machine) when the configured hive has none.</summary>
         public bool AllowLicenseForAllUsers { get; }
+
+        /// <summary>The customer's internal licence server to activate at instead of the vendor's ("" for none).</summary>
+        public string InternalLicenseServerUrl { get; set; } = "";
+
+        /// <summary>The proxy to reach the licence server through (null: the system's).</summary>
+        public IWebProxy Proxy { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace taldario.LicenseValidator.Bootstrapping
 
         public static IOfflineActivator BuildOfflineActivator(LicenseCheckerConfiguration configuration)
         {
-            return new OfflineActivator();
+            return new OfflineActivator(configuration);
         }
 
         public static IOnlineValidator BuildOnlineValidator(LicenseCheckerConfiguration configuration)

@@ -5,6 +5,7 @@ namespace taldario.LicenseValidator.Interface.Data
     public enum LicenseError
     {
         NoActivation,
-        ActivationRefused
+        ActivationRefused,
+        InvalidLicenseKey
     }
 }

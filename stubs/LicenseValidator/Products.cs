@@ -4,6 +4,9 @@ namespace taldario.LicenseValidator.Interface.Data
 {
     public static class Products
     {
+        public static Product PdfCreatorProfessional { get; } = new Product("PDFCreatorProfessional");
         public static Product PdfCreatorTerminalServer { get; } = new Product("PDFCreatorTerminalServer");
+        public static Product PdfCreatorServer { get; } = new Product("PDFCreatorServer");
+        public static Product PdfCreatorCustom { get; } = new Product("PDFCreatorCustom");
     }
 }

@@ -5,6 +5,14 @@ namespace SystemInterface.IO
     {
         string ReadAllText(string path);
 
+        string[] ReadAllLines(string path);
+
+        void WriteAllText(string path, string contents);
+
+        void Copy(string sourceFileName, string destFileName, bool overwrite);
+
+        bool Exists(string path);
+
         void Delete(string path);
     }
 }

@@ -4,5 +4,7 @@ namespace SystemInterface.IO
     public interface IPath
     {
         string GetTempFileName();
+
+        string GetTempPath();
     }
 }

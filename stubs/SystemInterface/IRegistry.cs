@@ -7,5 +7,8 @@ namespace SystemInterface.Microsoft.Win32
         object GetValue(string keyName, string valueName, object defaultValue);
 
         void SetValue(string keyName, string valueName, object value);
+
+        /// <summary>Removes the value if the key holds it.</summary>
+        void DeleteValue(string keyName, string valueName);
     }
 }

@@ -17,5 +17,13 @@ namespace taldario.PDFCreator.Core.Services.Licensing
         {
             return _licenseChecker.GetSavedActivation();
         }
+
+        public Option<string> GetSavedLicenseKey() => _licenseChecker.GetSavedLicenseKey();
+
+        public Option<Activation, LicenseError> ActivateWithKey(string licenseKey) => _licenseChecker.ActivateWithKey(licenseKey);
+
+        public Option<Activation, LicenseError> ActivateWithoutSaving(string licenseKey) => _licenseChecker.ActivateWithoutSaving(licenseKey);
+
+        public void SaveActivation(Activation activation) => _licenseChecker.SaveActivation(activation);
     }
 }
