@@ -1,3 +1,4 @@
+using taldario.LicenseValidator.Interface.Data;
 using System;
 
 namespace taldario.PDFCreator.Setup.Shared
@@ -8,7 +9,7 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{E2828FD8-83CD-4EDA-BE2A-49C453E429F8}";
 
         public CustomEditionProperties()
-            : base(Edition.Custom, "Custom", 5, UpgradeCode, InnoSetupAppId)
+            : base(Edition.Custom, "Custom", Products.PdfCreatorCustom, 5, UpgradeCode, InnoSetupAppId)
         {
             // A custom edition is made for one customer: it is not sold in the shop and gets no update offers.
             UpdateInfoUrl = "";

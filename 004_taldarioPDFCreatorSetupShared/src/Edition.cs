@@ -4,7 +4,7 @@ namespace taldario.PDFCreator.Setup.Shared
     {
         PDFCreator,
         PDFCreatorAsService,
-        Professional,
+        Professional = PDFCreatorAsService,
         TerminalServer,
         Server,
         Custom

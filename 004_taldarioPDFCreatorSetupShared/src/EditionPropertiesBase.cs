@@ -17,11 +17,11 @@ namespace taldario.PDFCreator.Setup.Shared
         }
 
         /// <summary>
-        /// A licensed edition "PDFCreator &lt;editionName&gt;": it is sold, supported, updated and kept in the registry
-        /// under keys made from its edition name, offers all components and the proxy settings, and does not go
-        /// together with the server edition.
+        /// A licensed edition "PDFCreator &lt;editionName&gt;" (licence product licenseProduct): it is sold, supported,
+        /// updated and kept in the registry under keys made from its edition name, offers all components and the proxy
+        /// settings, and does not go together with the server edition.
         /// </summary>
-        protected EditionPropertiesBase(Edition edition, string editionName, int installCheckProductId, Guid upgradeCode, string innoSetupAppId)
+        protected EditionPropertiesBase(Edition edition, string editionName, Product licenseProduct, int installCheckProductId, Guid upgradeCode, string innoSetupAppId)
         {
             var key = "PDFCreator" + editionName.Replace(" ", "");
             var slug = "pdfcreator-" + editionName.ToLower().Replace(" ", "-");
@@ -37,7 +37,7 @@ namespace taldario.PDFCreator.Setup.Shared
             UpdateInfoUrl = "https://updates.example/" + slug + "/update-info.txt";
             UpdateInfoUrlSectionname = key;
             ChangeLogUrl = "https://updates.example/" + slug + "/changelog.json";
-            LicenseProduct = new Product(ProductName);
+            LicenseProduct = licenseProduct;
             RevokeProductName = ProductName;
             InnoSetupInstallGuid = innoSetupAppId;
             MsiUpgradeCodeGuid = upgradeCode;

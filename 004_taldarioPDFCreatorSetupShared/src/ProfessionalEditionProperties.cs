@@ -1,3 +1,4 @@
+using taldario.LicenseValidator.Interface.Data;
 using System;
 
 namespace taldario.PDFCreator.Setup.Shared
@@ -8,7 +9,7 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{3A869F08-F93B-4ADF-81A6-1149C1865E2E}";
 
         public ProfessionalEditionProperties()
-            : base(Edition.Professional, "Professional", 2, UpgradeCode, InnoSetupAppId)
+            : base(Edition.Professional, "Professional", Products.PdfCreatorProfessional, 2, UpgradeCode, InnoSetupAppId)
         {
         }
     }

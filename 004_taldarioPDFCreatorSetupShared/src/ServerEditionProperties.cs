@@ -1,3 +1,4 @@
+using taldario.LicenseValidator.Interface.Data;
 using System;
 using System.Collections.Generic;
 
@@ -9,7 +10,7 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{1A244DC5-A637-4C63-B581-B095A50A3D60}";
 
         public ServerEditionProperties()
-            : base(Edition.Server, "Server", 4, UpgradeCode, InnoSetupAppId)
+            : base(Edition.Server, "Server", Products.PdfCreatorServer, 4, UpgradeCode, InnoSetupAppId)
         {
             InstallFolderName = "PDFCreator Server";
             ApplicationFilename = "PDFCreatorServer.exe";

@@ -1,3 +1,4 @@
+using taldario.LicenseValidator.Interface.Data;
 using System;
 
 namespace taldario.PDFCreator.Setup.Shared
@@ -8,7 +9,7 @@ namespace taldario.PDFCreator.Setup.Shared
         internal const string InnoSetupAppId = "{C30CCAF3-1E50-46A5-ADAD-178F98AA9EAF}";
 
         public TerminalServerEditionProperties()
-            : base(Edition.TerminalServer, "Terminal Server", 3, UpgradeCode, InnoSetupAppId)
+            : base(Edition.TerminalServer, "Terminal Server", Products.PdfCreatorTerminalServer, 3, UpgradeCode, InnoSetupAppId)
         {
         }
     }

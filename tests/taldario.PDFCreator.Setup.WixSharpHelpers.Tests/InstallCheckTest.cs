@@ -96,11 +96,11 @@ namespace WixSharpHelpers.Tests
         }
 
         [TestCase(Edition.PDFCreator, true, false, false, BlockedReason.FreeOnTerminalServer)]
-        [TestCase(Edition.PDFCreatorAsService, true, false, false, BlockedReason.FreeOnTerminalServer)]
+        [TestCase(Edition.Professional, true, false, false, BlockedReason.FreeOnTerminalServer)]
         [TestCase(Edition.PDFCreator, false, true, true, BlockedReason.FreeOnEms)]
         [TestCase(Edition.PDFCreator, false, false, true, BlockedReason.FreeInBusinessOnly)]
-        [TestCase(Edition.PDFCreatorAsService, false, true, true, BlockedReason.NoBlock)]
-        [TestCase(Edition.Professional, true, true, true, BlockedReason.NoBlock)]
+        [TestCase(Edition.Professional, false, true, true, BlockedReason.NoBlock)]
+        [TestCase(Edition.TerminalServer, true, true, true, BlockedReason.NoBlock)]
         [TestCase(Edition.PDFCreator, false, false, false, BlockedReason.NoBlock)]
         public void BlockedInEnvironment(Edition edition, bool terminalServer, bool multiSession, bool domain, BlockedReason expected)
         {

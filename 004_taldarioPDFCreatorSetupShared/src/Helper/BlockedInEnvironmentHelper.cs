@@ -4,7 +4,8 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 {
     /// <summary>
     /// The free edition is not for terminal servers, multi-session systems or business (domain) machines;
-    /// the edition that runs as a service is not for terminal servers either. Other editions are never blocked.
+    /// the Professional edition (Edition.PDFCreatorAsService) is not for terminal servers either, which the Terminal
+    /// Server edition is for. Other editions are never blocked.
     /// </summary>
     public class BlockedInEnvironmentHelper : IBlockedInEnvironmentHelper
     {

@@ -14,12 +14,6 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
     {
         protected static readonly Logger Logger = LogManager.GetCurrentClassLogger();
 
-        private static readonly IEditionProperties[] KnownEditions =
-        {
-            new FreeEditionProperties(), new ProfessionalEditionProperties(), new TerminalServerEditionProperties(),
-            new ServerEditionProperties(), new CustomEditionProperties()
-        };
-
         private readonly IMachineInfoHelper _machineInfoHelper;
         private readonly IDomainDetector _domainDetector;
         private readonly ITerminalServerDetection _terminalServerDetection;
@@ -56,7 +50,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         /// </summary>
         protected string BaseGetProductString(int installCheckProductId)
         {
-            return KnownEditions.FirstOrDefault(e => e.InstallCheckProductID == installCheckProductId)?.ProductName ?? "Unknown";
+            return PDFCreatorEdition.KnownEditions.FirstOrDefault(e => e.InstallCheckProductID == installCheckProductId)?.ProductName ?? "Unknown";
         }
 
         protected void ConsiderBlockedEnvironmentConditions(Edition edition, InstallCheckMetric installCheckMetric)

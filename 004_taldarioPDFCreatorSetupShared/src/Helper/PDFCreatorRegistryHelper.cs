@@ -1,9 +1,13 @@
+using ProjectConstants;
 using SystemInterface.Microsoft.Win32;
 
 namespace taldario.PDFCreator.Setup.Shared.Helper
 {
     /// <summary>
-    /// Reads and writes the edition's values under HKEY_LOCAL_MACHINE\SOFTWARE\taldario\&lt;edition key&gt;.
+    /// The edition's campaign is kept under its own key, HKEY_LOCAL_MACHINE\SOFTWARE\taldario\&lt;edition key&gt;.
+    /// Licence key, LSA (the saved licence activation), the time a licence check was deferred to the program, the
+    /// internal licence server and the setup's language are kept under the program's key for all users
+    /// (WindowsInformation.RegkeyHklmPDFCreator), where the setup keeps them over an uninstall and reads the language back.
     /// </summary>
     public class PDFCreatorRegistryHelper : IPDFCreatorRegistryHelper
     {
@@ -16,7 +20,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
             _editionProperties = editionProperties;
         }
 
-        private string EditionKey => @"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\" + _editionProperties.RegistryEditionKey;
+        private string EditionKey => @"HKEY_LOCAL_MACHINE\" + GetRelativeEditionKey();
 
         public string GetCampaign()
         {
@@ -27,6 +31,38 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         {
             if (!string.IsNullOrEmpty(campaign))
                 _registry.SetValue(EditionKey, "Campaign", campaign);
+        }
+
+        /// <summary>The edition's key below a registry hive, e.g. SOFTWARE\taldario\PDFCreatorProfessional.</summary>
+        public string GetRelativeEditionKey()
+        {
+            return @"SOFTWARE\taldario\" + _editionProperties.RegistryEditionKey;
+        }
+
+        /// <summary>The address of the customer's internal licence server, or "" when none is set.</summary>
+        public string GetInternalLicenseServerUrl()
+        {
+            return _registry.GetValue(WindowsInformation.RegkeyHklmPDFCreator, "InternalLicenseServerUrl", "")?.ToString() ?? "";
+        }
+
+        public void WriteLicenseKey(string licenseKey)
+        {
+            _registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "License", licenseKey);
+        }
+
+        public void DeleteLsa()
+        {
+            _registry.DeleteValue(WindowsInformation.RegkeyHklmPDFCreator, "LSA");
+        }
+
+        public void WriteLicenseCheckDeferredAt(string timestamp)
+        {
+            _registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "LicenseCheckDeferredAt", timestamp);
+        }
+
+        public void WriteSetupLanguage(string languageIso2)
+        {
+            _registry.SetValue(WindowsInformation.RegkeyHklmPDFCreator, "SetupLanguage", languageIso2);
         }
     }
 }

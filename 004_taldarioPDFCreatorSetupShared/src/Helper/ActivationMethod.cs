@@ -1,0 +1,8 @@
+namespace taldario.PDFCreator.Setup.Shared.Helper
+{
+    public enum ActivationMethod
+    {
+        Online,
+        Offline
+    }
+}
