@@ -2,7 +2,7 @@
 
 namespace taldario.LicenseValidator.Data
 {
-    /// <summary>The registry key (relative to a hive) under which the installed program keeps one key per licensed product.</summary>
+    /// <summary>The registry key (relative to a hive) under which the installed program keeps its licence.</summary>
     public class InstallationPathProvider
     {
         public InstallationPathProvider(string registryPath)

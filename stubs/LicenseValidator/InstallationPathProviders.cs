@@ -6,6 +6,6 @@ namespace taldario.LicenseValidator.Bootstrapping
 {
     public static class InstallationPathProviders
     {
-        public static InstallationPathProvider PDFCreatorProvider { get; } = new InstallationPathProvider(@"SOFTWARE\taldario");
+        public static InstallationPathProvider PDFCreatorProvider { get; } = new InstallationPathProvider(@"SOFTWARE\taldario\PDFCreator");
     }
 }

@@ -7,7 +7,7 @@ using RegistryHive = taldario.LicenseValidator.Data.RegistryHive;
 namespace taldario.LicenseValidator
 {
     /// <summary>
-    /// The saved licence key: value "License" under [installation path]\[product name] in the configured hive
+    /// The saved licence key: value "License" under the installation path in the configured hive
     /// (and, when the configuration allows a licence for all users, in the local machine's).
     /// </summary>
     internal static class LicenseStore
@@ -24,7 +24,7 @@ namespace taldario.LicenseValidator
 
         public static void WriteLicenseKey(LicenseCheckerConfiguration configuration, string licenseKey)
         {
-            using (var key = BaseKey(configuration.RegistryHive).CreateSubKey(KeyName(configuration)))
+            using (var key = BaseKey(configuration.RegistryHive).CreateSubKey(configuration.InstallationPathProvider.RegistryPath))
             {
                 key.SetValue(LicenseKeyValueName, licenseKey);
             }
@@ -32,7 +32,7 @@ namespace taldario.LicenseValidator
 
         private static string ReadLicenseKey(LicenseCheckerConfiguration configuration, RegistryHive hive)
         {
-            using (var key = BaseKey(hive).OpenSubKey(KeyName(configuration)))
+            using (var key = BaseKey(hive).OpenSubKey(configuration.InstallationPathProvider.RegistryPath))
             {
                 return key?.GetValue(LicenseKeyValueName) as string;
             }
@@ -41,11 +41,6 @@ namespace taldario.LicenseValidator
         private static RegistryKey BaseKey(RegistryHive hive)
         {
             return hive == RegistryHive.LocalMachine ? Registry.LocalMachine : Registry.CurrentUser;
-        }
-
-        private static string KeyName(LicenseCheckerConfiguration configuration)
-        {
-            return configuration.InstallationPathProvider.RegistryPath + @"\" + configuration.Product.Name;
         }
     }
 }

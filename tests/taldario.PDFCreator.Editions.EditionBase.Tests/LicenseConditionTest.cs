@@ -34,7 +34,7 @@ namespace taldario.PDFCreator.Editions.EditionBase.Tests
         public void Check_WithoutValidLicence_FailsWithLicenseInvalidInteraction(string savedLicenseKey, LicenseError expectedError)
         {
             if (savedLicenseKey != null)
-                Registry.CurrentUser.CreateSubKey(_registryPath + @"\" + Products.PdfCreatorTerminalServer.Name).SetValue("License", savedLicenseKey);
+                Registry.CurrentUser.CreateSubKey(_registryPath).SetValue("License", savedLicenseKey);
 
             var result = BuildLicenseCondition().Check();
 
