@@ -1,5 +1,7 @@
 // The library's example: does the host's part (records two installed products in the stand-ins' stores and
-// makes an installer session) and prints what the helpers return.
+// makes an installer session) and prints what the helpers return. Then the printer job: InstallPrinter twice (the
+// first installs the printer, the second updates the printer it finds) and UninstallPrinter, with the printer
+// helper program that lies beside the example standing in the install folder.
 using System;
 using System.Collections.Generic;
 using Microsoft.Deployment.WindowsInstaller;
@@ -55,12 +57,30 @@ namespace WixSharpHelpersExample
                     properties.ProductName, properties.LanguageIso2LetterCode, properties.Update, string.Join(", ", properties.Components),
                     properties.ProxySettings.ProxyAddress, properties.InstallDir);
                 Console.WriteLine("CurrentVersionHelperMsi: {0} / {1}", version.FormatWithThreeDigits(), version.FormatWithBuildNumber());
+
+                InstallAndUninstallPrinter();
             }
             finally
             {
                 ProductDatabase.RecordRemoved(ProductCode);
                 Registry.LocalMachine.DeleteSubKeyTree(UninstallKey + innoSetupAppId + "_is1", false);
             }
+        }
+
+        private static void InstallAndUninstallPrinter()
+        {
+            var session = new Session(new Dictionary<string, string> { ["INSTALLDIR"] = AppDomain.CurrentDomain.BaseDirectory, ["EDITION"] = "PDFCreator" });
+            SessionLoggingHelper.ConfigureLogger(session, "InstallPrinter");
+            var files = new LocalFileSystem();
+            var printerHelper = new PrinterHelper(files, files);
+
+            Console.WriteLine("PrinterHelper: printers before: [{0}]", string.Join(", ", printerHelper.GetPdfCreatorPrinters()));
+            Console.WriteLine("InstallPrinter: {0}", printerHelper.InstallPrinter(session));
+            Console.WriteLine("PrinterHelper: printers after install: [{0}]", string.Join(", ", printerHelper.GetPdfCreatorPrinters()));
+            Console.WriteLine("InstallPrinter: {0}", printerHelper.InstallPrinter(session));
+            Console.WriteLine("PrinterHelper: printers after update: [{0}]", string.Join(", ", printerHelper.GetPdfCreatorPrinters()));
+            Console.WriteLine("UninstallPrinter: {0}", printerHelper.UninstallPrinter(new SessionWrapper(session)));
+            Console.WriteLine("PrinterHelper: printers after uninstall: [{0}]", string.Join(", ", printerHelper.GetPdfCreatorPrinters()));
         }
     }
 }
