@@ -101,11 +101,17 @@ static uint32_t lay_out(const char *kind, size_t structSize, int fieldCount, uns
     return count;
 }
 
-static int enumerate(const char *kind, size_t structSize, int fieldCount, unsigned char *buf, uint32_t cbBuf,
-                     uint32_t *pcbNeeded, uint32_t *pcReturned)
+static int enumerate(const char *kind, uint32_t level, uint32_t knownLevel, size_t structSize, int fieldCount,
+                     unsigned char *buf, uint32_t cbBuf, uint32_t *pcbNeeded, uint32_t *pcReturned)
 {
-    uint32_t count = lay_out(kind, structSize, fieldCount, buf, cbBuf, pcbNeeded);
+    uint32_t count;
     *pcReturned = 0;
+    if (level != knownLevel)
+    {
+        errno = ERROR_INVALID_LEVEL;
+        return 0;
+    }
+    count = lay_out(kind, structSize, fieldCount, buf, cbBuf, pcbNeeded);
     if (count == UINT32_MAX)
     {
         errno = ERROR_INSUFFICIENT_BUFFER;
@@ -119,12 +125,7 @@ int EnumPrinters(uint32_t flags, const char *name, uint32_t level, unsigned char
                  uint32_t *pcbNeeded, uint32_t *pcReturned)
 {
     uint32_t i;
-    if (level != 5)
-    {
-        errno = ERROR_INVALID_LEVEL;
-        return 0;
-    }
-    if (!enumerate("printer", sizeof(PRINTER_INFO_5), 2, pPrinterEnum, cbBuf, pcbNeeded, pcReturned))
+    if (!enumerate("printer", level, 5, sizeof(PRINTER_INFO_5), 2, pPrinterEnum, cbBuf, pcbNeeded, pcReturned))
         return 0;
     for (i = 0; i < *pcReturned; i++)
     {
@@ -140,12 +141,7 @@ int EnumPorts(const char *name, uint32_t level, unsigned char *pPorts, uint32_t 
               uint32_t *pcReturned)
 {
     uint32_t i;
-    if (level != 2)
-    {
-        errno = ERROR_INVALID_LEVEL;
-        return 0;
-    }
-    if (!enumerate("port", sizeof(PORT_INFO_2), 3, pPorts, cbBuf, pcbNeeded, pcReturned))
+    if (!enumerate("port", level, 2, sizeof(PORT_INFO_2), 3, pPorts, cbBuf, pcbNeeded, pcReturned))
         return 0;
     for (i = 0; i < *pcReturned; i++)
         ((PORT_INFO_2 *)pPorts + i)->fPortType = PORT_TYPE_WRITE;
