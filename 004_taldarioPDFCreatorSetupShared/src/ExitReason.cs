@@ -16,6 +16,11 @@ namespace taldario.PDFCreator.Setup.Shared
         FreeOnTerminalServer,
         FreeOnEms,
         FreeInBusinessOnly,
-        MoreSecureProcessingCanceled
+        MoreSecureProcessingCanceled,
+        HigherVersionInstalled,
+        IncompatibleProgramInstalled,
+        ArchitectureNotSupported,
+        CustomNotAllowedOnTerminalServer,
+        CustomNotAllowedOnEms
     }
 }

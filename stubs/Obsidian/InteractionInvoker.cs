@@ -1,9 +1,8 @@
 // Stand-in for taldario.Obsidian (MVVM library): an interaction is shown by the view registered for its type, in a modal window.
 
-using System;
-using System.Windows;
-using taldario.Obsidian.Helper;
+using System.Windows.Forms;
 using taldario.Obsidian.Interaction;
+using taldario.Obsidian.Interaction.DialogInteractions;
 
 namespace taldario.Obsidian.Trigger
 {
@@ -11,18 +10,20 @@ namespace taldario.Obsidian.Trigger
     {
         public void Invoke<T>(T interaction) where T : IInteraction
         {
-            var registration = ViewRegistry.GetRegistration(interaction.GetType());
-            var view = (FrameworkElement)Activator.CreateInstance(registration.View);
-            view.DataContext = interaction;
+            if (interaction is FolderBrowserInteraction folderBrowserInteraction)
+                ShowFolderBrowser(folderBrowserInteraction);
+            else
+                InteractionWindow.ShowDialog(interaction);
+        }
 
-            var window = new Window
+        private static void ShowFolderBrowser(FolderBrowserInteraction interaction)
+        {
+            using (var dialog = new FolderBrowserDialog { Description = interaction.Description, SelectedPath = interaction.SelectedPath })
             {
-                Content = view,
-                ResizeMode = registration.Options.ResizeMode,
-                SizeToContent = SizeToContent.WidthAndHeight,
-                WindowStartupLocation = WindowStartupLocation.CenterScreen
-            };
-            window.ShowDialog();
+                interaction.Success = dialog.ShowDialog() == DialogResult.OK;
+                if (interaction.Success)
+                    interaction.SelectedPath = dialog.SelectedPath;
+            }
         }
     }
 }

@@ -8,6 +8,9 @@ namespace taldario.Obsidian.Helper
 {
     public static class ViewRegistry
     {
+        /// <summary>Makes a view of a registered type; the program may hand in its own (e.g. its container).</summary>
+        public static Func<Type, object> ViewFactory { get; set; } = Activator.CreateInstance;
+
         private static readonly Dictionary<Type, (Type View, WindowOptions Options)> Registrations = new Dictionary<Type, (Type, WindowOptions)>();
 
         public static void RegisterInteraction(Type interactionType, Type viewType, WindowOptions windowOptions = null)

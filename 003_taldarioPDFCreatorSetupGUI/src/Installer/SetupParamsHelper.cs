@@ -1,5 +1,4 @@
 using taldario.PDFCreator.Setup.GUI.Workflow;
-using taldario.PDFCreator.Setup.GUI.Workflow.Proxy;
 using taldario.PDFCreator.Setup.Shared;
 using System.Collections.Generic;
 using System.Linq;

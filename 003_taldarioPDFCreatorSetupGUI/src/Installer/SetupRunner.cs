@@ -11,7 +11,6 @@
 using NLog;
 using taldario.PDFCreator.Setup.GUI.Helper;
 using taldario.PDFCreator.Setup.GUI.Workflow;
-using taldario.PDFCreator.Setup.GUI.Workflow.Actions;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using ProjectConstants;

@@ -53,7 +53,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public bool IsStepRequired(UserInput userInput)
         {
-            return _setupStatusProvider.Status.InstalledSuccessfully();
+            return _setupStatusProvider.Status.InstalledSuccessfully() == false;
         }
 
         public Task ExecuteWorkflowStep(UserInput userInput)

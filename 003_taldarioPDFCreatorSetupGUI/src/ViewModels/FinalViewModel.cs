@@ -3,9 +3,10 @@
  * priority support. ExecuteWorkflowStep keeps the user input, which every command reads for the
  * install directory, the language or the license key, and returns a task that
  * StartPDFCreatorExecute completes. The step is required only when the setup status reports
- * InstalledSuccessfully() as false. Texts that embed the edition name are raised again whenever
+ * InstalledSuccessfully() as true. Texts that embed the edition name are raised again whenever
  * the translation changes.
  */
+using taldario.Obsidian;
 using taldario.PDFCreator.Setup.GUI.Commands;
 using taldario.PDFCreator.Setup.GUI.Translations;
 using taldario.PDFCreator.Setup.GUI.Workflow;
@@ -159,11 +160,11 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public event EventHandler ClosingRequest;
 
         /// <summary>
-        /// True only when InstalledSuccessfully() returns false.
+        /// True only when InstalledSuccessfully() returns true.
         /// </summary>
         public bool IsStepRequired(UserInput userInput)
         {
-            return _setupStatusProvider.Status.InstalledSuccessfully() == false;
+            return _setupStatusProvider.Status.InstalledSuccessfully();
         }
 
         /// <summary>

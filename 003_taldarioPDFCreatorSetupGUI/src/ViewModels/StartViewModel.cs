@@ -1,4 +1,5 @@
 using NLog;
+using Optional;
 using taldario.LicenseValidator.Data;
 using taldario.LicenseValidator.Interface;
 using taldario.LicenseValidator.Interface.Data;
@@ -12,7 +13,6 @@ using taldario.PDFCreator.Setup.GUI.Helper;
 using taldario.PDFCreator.Setup.GUI.Interactions;
 using taldario.PDFCreator.Setup.GUI.Interfaces;
 using taldario.PDFCreator.Setup.GUI.Translations;
-using taldario.PDFCreator.Setup.GUI.ViewModels.Helper;
 using taldario.PDFCreator.Setup.GUI.Workflow;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;

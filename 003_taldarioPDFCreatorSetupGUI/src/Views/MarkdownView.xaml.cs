@@ -18,6 +18,8 @@ using System.Xaml;
 using Markdig;
 using Markdig.Wpf;
 using taldario.PDFCreator.Setup.GUI.ViewModels;
+using Markdown = Markdig.Wpf.Markdown;
+using XamlReader = System.Windows.Markup.XamlReader;
 
 namespace taldario.PDFCreator.Setup.GUI.Views
 {

@@ -1,0 +1,7 @@
+namespace taldario.PDFCreator.Setup.GUI.Helper
+{
+    public interface IDirectoryObjectPicker
+    {
+        PickerResult InvokePickUser();
+    }
+}

@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+
+namespace taldario.PDFCreator.Setup.GUI.Helper
+{
+    public interface IOnlineVersionHelper
+    {
+        Task<IPdfCreatorOnlineVersion> LoadOnlineVersionAsync();
+    }
+}

@@ -1,0 +1,48 @@
+using System.Windows;
+using NLog;
+using taldario.PDFCreator.Setup.GUI.Translations;
+using taldario.PDFCreator.Setup.Shared;
+using Translatable;
+
+namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
+{
+    /// <summary>
+    /// Logs why the setup must stop and, when it runs interactively, tells the user (there is no wizard window yet).
+    /// </summary>
+    public abstract class LaunchConditionBase : ILaunchCondition
+    {
+        private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private readonly ITranslationFactory _translationFactory;
+
+        protected LaunchConditionBase(ITranslationFactory translationFactory)
+        {
+            _translationFactory = translationFactory;
+        }
+
+        protected LaunchConditionTranslation Translation => _translationFactory.CreateTranslation<LaunchConditionTranslation>();
+
+        public abstract ExitReason CheckCondition(bool isInteractive);
+
+        protected ExitReason Fail(ExitReason exitReason, string message, bool isInteractive)
+        {
+            Logger.Error("Launch condition failed: " + message);
+            if (isInteractive)
+                ShowMessage(message, MessageBoxButton.OK);
+            return exitReason;
+        }
+
+        /// <summary>
+        /// Shows the message and asks the question below it; true when the user answers yes.
+        /// </summary>
+        protected bool FailAndAsk(string message, string question)
+        {
+            Logger.Error("Launch condition failed: " + message);
+            return ShowMessage(message + "\n\n" + question, MessageBoxButton.YesNo) == MessageBoxResult.Yes;
+        }
+
+        private static MessageBoxResult ShowMessage(string message, MessageBoxButton buttons)
+        {
+            return MessageBox.Show(message, "PDFCreator Setup", buttons, MessageBoxImage.Error);
+        }
+    }
+}
