@@ -1,9 +1,10 @@
 // Stand-in for WixSharp.UI.GenericSetup: runs an installer package and reports its actions and progress.
-// The stand-in package is a text file of Name=Value lines: ProductName, ProductVersion, ProductCode, UpgradeCode, and
-// ScheduleReboot=1 for a package whose install needs a restart. Properties given to StartInstall (Name="Value", as on
-// the msiexec command line) come on top. The install creates INSTALLDIR, replaces older products of the same upgrade
-// code and records the product in the stand-in product database (see ProductDatabase). MsiErrorCode is then set as
-// msiexec sets it: 0, 3010 (a restart is needed; the setup suppresses restarts) or 1603 (the install failed).
+// The stand-in package is a text file of Name=Value lines: ProductName, ProductVersion, ProductCode, UpgradeCode,
+// Files (names of the files it installs, separated by ";") and ScheduleReboot=1 for a package whose install needs a
+// restart. Properties given to StartInstall (Name="Value", as on the msiexec command line) come on top. The install
+// writes the files (empty) into INSTALLDIR, replaces older products of the same upgrade code and records the product
+// in the stand-in product database (see ProductDatabase). MsiErrorCode is then set as msiexec sets it: 0, 3010 (a
+// restart is needed; the setup suppresses restarts) or 1603 (an action failed, e.g. a file could not be written).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,8 +86,8 @@ namespace WixSharp.UI
                     if (CurrentActionName == "RemoveExistingProducts")
                         foreach (var older in AppSearch.GetRelatedProducts(upgradeCode).Where(p => p != productCode))
                             ProductDatabase.RecordRemoved(older);
-                    if (CurrentActionName == "InstallFiles" && Property(properties, "INSTALLDIR") != "")
-                        Directory.CreateDirectory(properties["INSTALLDIR"]);
+                    if (CurrentActionName == "InstallFiles")
+                        InstallFiles(Property(properties, "INSTALLDIR"), Property(properties, "Files"));
                     if (CurrentActionName == "RegisterProduct")
                         ProductDatabase.RecordInstalled(productCode, productName, ProductVersion, upgradeCode);
 
@@ -104,6 +105,13 @@ namespace WixSharp.UI
             IsCurrentlyInstalled = true;
             Log("Product: " + productName + " -- Installation completed successfully.");
             return Property(properties, "ScheduleReboot") == "1" ? 3010 : 0;
+        }
+
+        private static void InstallFiles(string installDir, string files)
+        {
+            Directory.CreateDirectory(installDir);
+            foreach (var file in files.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                File.WriteAllText(Path.Combine(installDir, file), "");
         }
 
         private static string Property(Dictionary<string, string> properties, string name)

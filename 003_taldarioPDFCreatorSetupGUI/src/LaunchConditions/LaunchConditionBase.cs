@@ -12,6 +12,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
     public abstract class LaunchConditionBase : ILaunchCondition
     {
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
+        private const string Caption = "PDFCreator Setup";
         private readonly ITranslationFactory _translationFactory;
 
         protected LaunchConditionBase(ITranslationFactory translationFactory)
@@ -27,8 +28,13 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         {
             Logger.Error("Launch condition failed: " + message);
             if (isInteractive)
-                ShowMessage(message, MessageBoxButton.OK);
+                ShowError(message);
             return exitReason;
+        }
+
+        private static void ShowError(string message)
+        {
+            MessageBox.Show(message, Caption, MessageBoxButton.OK, MessageBoxImage.Error);
         }
 
         /// <summary>
@@ -37,12 +43,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         protected bool FailAndAsk(string message, string question)
         {
             Logger.Error("Launch condition failed: " + message);
-            return ShowMessage(message + "\n\n" + question, MessageBoxButton.YesNo) == MessageBoxResult.Yes;
-        }
-
-        private static MessageBoxResult ShowMessage(string message, MessageBoxButton buttons)
-        {
-            return MessageBox.Show(message, "PDFCreator Setup", buttons, MessageBoxImage.Error);
+            return MessageBox.Show(message + "\n\n" + question, Caption, MessageBoxButton.YesNo, MessageBoxImage.Error) == MessageBoxResult.Yes;
         }
     }
 }
