@@ -96,13 +96,14 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
         }
 
         [Test]
-        public void DeferredLicenseCheck_WithAGoodKey_SavesKeyAndTime_AndInstalls()
+        public void DeferredLicenseCheck_WithAGoodKey_SavesKeyAndTime_AndInstalls_InTheGivenLanguage()
         {
-            var exitReason = Run("", "/DeferLicenseCheck", "/LicenseKey=ABCDE-12345-ABCDE-12345-ABCDE-12345");
+            var exitReason = Run("", "/DeferLicenseCheck", "/LicenseKey=ABCDE-12345-ABCDE-12345-ABCDE-12345", "/Lang=de");
 
             Assert.AreEqual(ExitReason.None, exitReason);
             Assert.AreEqual("ABCDE12345ABCDE12345ABCDE12345", Registry.GetValue(ProgramKey, "License", null));
             Assert.IsNotNull(Registry.GetValue(ProgramKey, "LicenseCheckDeferredAt", null));
+            Assert.AreEqual("de", Registry.GetValue(ProgramKey, "SetupLanguage", null));
         }
 
         [Test]
