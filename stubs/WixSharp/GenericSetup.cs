@@ -53,9 +53,11 @@ namespace WixSharp.UI
 
         public int MsiErrorCode { get; private set; }
 
-        /// <summary>Starts the install in the background; SetupComplete tells when it has ended.</summary>
+        /// <summary>Starts the install in the background with a new log; SetupComplete tells when it has ended.</summary>
         public void StartInstall(string msiParams = null)
         {
+            if (LogFile != null)
+                File.Delete(LogFile);
             Task.Run(() =>
             {
                 MsiErrorCode = Install(msiParams ?? "");
