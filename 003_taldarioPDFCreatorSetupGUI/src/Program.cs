@@ -1,16 +1,19 @@
 using System;
+using taldario.PDFCreator.Setup.Shared;
 
 namespace taldario.PDFCreator.Setup.GUI
 {
     public static class Program
     {
         /// <summary>
-        /// The setup's entry point. The composition root that joins the setup's parts and runs SetupWorkflow is not
-        /// written yet; until then the setup ends at once.
+        /// Runs the setup with its command line; the process ends with the reason why the setup ended as its exit code.
         /// </summary>
         [STAThread]
-        public static void Main(string[] args)
+        public static int Main(string[] args)
         {
+            var container = SetupBootstrapper.BuildContainer();
+            ExitReason exitReason = container.GetInstance<SetupWorkflow>().Run(args);
+            return (int)exitReason;
         }
     }
 }

@@ -27,6 +27,7 @@ namespace WixSharp.UI
                 .Where(line => line.Contains("="))
                 .Select(line => line.Split(new[] { '=' }, 2))
                 .ToDictionary(p => p[0].Trim(), p => p[1].Trim());
+            ProductName = Property(_package, "ProductName");
             ProductVersion = Property(_package, "ProductVersion");
             IsCurrentlyInstalled = AppSearch.GetProductName(Property(_package, "ProductCode")) != null;
             if (enableLoging)
@@ -46,6 +47,8 @@ namespace WixSharp.UI
         public int ProgressCurrentPosition { get; private set; }
 
         public int ProgressTotal { get; private set; }
+
+        public string ProductName { get; }
 
         public string ProductVersion { get; }
 
