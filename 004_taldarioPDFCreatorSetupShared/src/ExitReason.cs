@@ -2,8 +2,8 @@ namespace taldario.PDFCreator.Setup.Shared
 {
     public enum ExitReason
     {
-        Invalid,
         None,
+        Invalid,
         UnknownError,
         UnexpectedError,
         ExecuteMsi,
