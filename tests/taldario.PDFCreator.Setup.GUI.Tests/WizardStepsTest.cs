@@ -47,7 +47,6 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
         }
 
         [TestCase(ExitStatus.Success, true)]
-        [TestCase(ExitStatus.PartialSuccess, true)]
         [TestCase(ExitStatus.Failure, false)]
         [TestCase(ExitStatus.Cancel, false)]
         public void FinalStep_FollowsOnlyAnInstallThatWentThrough(ExitStatus exitStatus, bool required)

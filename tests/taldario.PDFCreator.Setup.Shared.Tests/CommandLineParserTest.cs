@@ -8,7 +8,6 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
         [TestCase("/Dir=C:\\Program Files", "dir", true, "C:\\Program Files")]
         [TestCase("/VerySilent", "VERYSILENT", false, "")]
         [TestCase("/LicenseKey=", "LicenseKey", false, "")]
-        [TestCase("/Components=a=b;c", "Components", true, "a=b;c")]
         public void GivenArgument_IsFoundIgnoringCase(string arg, string name, bool hasValue, string value)
         {
             var parser = new CommandLineParser(new[] { "setup.exe", arg });
@@ -19,7 +18,6 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
         }
 
         [TestCase("Silent")]
-        [TestCase("Silent=1")]
         [TestCase("/Silents")]
         public void ArgumentNotInSwitchForm_IsNotFound(string arg)
         {

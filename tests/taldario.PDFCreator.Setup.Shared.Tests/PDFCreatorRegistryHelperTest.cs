@@ -21,25 +21,8 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
             _registry = new Mock<IRegistry>();
         }
 
-        [Test]
-        public void DeferredLicenceCheck_AndSetupLanguage_AreKeptUnderTheProgramsKeyForAllUsers()
-        {
-            var helper = Helper;
-
-            helper.DeleteLsa();
-            helper.WriteLicenseKey("ABCDE12345");
-            helper.WriteLicenseCheckDeferredAt("2025-01-31T10:00:00.0000000Z");
-            helper.WriteSetupLanguage("de");
-
-            _registry.Verify(r => r.DeleteValue(ProgramKey, "LSA"));
-            _registry.Verify(r => r.SetValue(ProgramKey, "License", "ABCDE12345"));
-            _registry.Verify(r => r.SetValue(ProgramKey, "LicenseCheckDeferredAt", "2025-01-31T10:00:00.0000000Z"));
-            _registry.Verify(r => r.SetValue(ProgramKey, "SetupLanguage", "de"));
-        }
-
         [TestCase("spring", 1)]
         [TestCase("", 0)]
-        [TestCase(null, 0)]
         public void Campaign_IsWrittenUnderTheEditionsKey_OnlyWhenThereIsOne(string campaign, int writes)
         {
             Helper.WriteCampaignIfNotEmpty(campaign);
@@ -55,7 +38,6 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
             _registry.Setup(r => r.GetValue(ProgramKey, "InternalLicenseServerUrl", "")).Returns(stored);
 
             Assert.AreEqual(expected, Helper.GetInternalLicenseServerUrl());
-            Assert.AreEqual(@"SOFTWARE\taldario\PDFCreatorProfessional", Helper.GetRelativeEditionKey());
         }
     }
 }

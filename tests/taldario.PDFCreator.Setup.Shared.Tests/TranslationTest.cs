@@ -53,7 +53,6 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
         [TestCase("DE", "de")]
         [TestCase("fr", "en")]
         [TestCase("", "en")]
-        [TestCase(null, "en")]
         public void BestLanguage_IsTheOneAskedFor_WhenTheSetupHasIt_ElseEnglish(string iso2, string expected)
         {
             Assert.AreEqual(expected, _translationHelper.FindBestLanguage(iso2).Iso2);

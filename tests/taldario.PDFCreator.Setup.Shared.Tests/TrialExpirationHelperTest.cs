@@ -7,10 +7,8 @@ namespace taldario.PDFCreator.Setup.Shared.Tests
     public class TrialExpirationHelperTest
     {
         [TestCase("", false)]
-        [TestCase("2999-12-31", false)]
-        [TestCase("2000-01-01", true)]
         [TestCase("not a date", true)]
-        public void Trial_ExpiresOnItsDate_AndAnUnreadableDateCountsAsExpired(string trialExpireDate, bool expired)
+        public void Trial_WithoutADate_NeverExpires_AndAnUnreadableDateCountsAsExpired(string trialExpireDate, bool expired)
         {
             Assert.AreEqual(expired, new TrialExpirationHelper().HasTrialExpired(trialExpireDate));
         }

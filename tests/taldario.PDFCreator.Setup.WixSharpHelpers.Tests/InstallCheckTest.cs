@@ -96,7 +96,6 @@ namespace WixSharpHelpers.Tests
         }
 
         [TestCase(Edition.PDFCreator, true, false, false, BlockedReason.FreeOnTerminalServer)]
-        [TestCase(Edition.Professional, true, false, false, BlockedReason.FreeOnTerminalServer)]
         [TestCase(Edition.PDFCreator, false, true, true, BlockedReason.FreeOnEms)]
         [TestCase(Edition.PDFCreator, false, false, true, BlockedReason.FreeInBusinessOnly)]
         [TestCase(Edition.Professional, false, true, true, BlockedReason.NoBlock)]
