@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using Translatable;
 
 namespace taldario.PDFCreator.Setup.Shared.Translations
@@ -11,7 +10,6 @@ namespace taldario.PDFCreator.Setup.Shared.Translations
     public class TranslationUpdater : ITranslationUpdater
     {
         private readonly TranslationFactory _translationFactory;
-        private readonly List<Action> _updateActions = new List<Action>();
 
         public TranslationUpdater(TranslationFactory translationFactory)
         {
@@ -23,16 +21,12 @@ namespace taldario.PDFCreator.Setup.Shared.Translations
         public void RegisterAndSetTranslation<T>(ITranslatableViewModel<T> model) where T : ITranslatable, new()
         {
             model.Translation = _translationFactory.CreateTranslation<T>();
-            _updateActions.Add(() => model.Translation = _translationFactory.UpdateOrCreateTranslation(model.Translation));
+            _translationFactory.TranslationChanged += (sender, args) => model.Translation = _translationFactory.UpdateOrCreateTranslation(model.Translation);
         }
 
         public void UpdateTranslationSource(ITranslationSource translationSource)
         {
             _translationFactory.UpdateTranslationSource(translationSource);
-
-            foreach (var updateAction in _updateActions.ToArray())
-                updateAction();
-
             TranslationChanged?.Invoke(this, EventArgs.Empty);
         }
     }
