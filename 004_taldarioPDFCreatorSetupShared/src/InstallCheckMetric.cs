@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using System;
 using System.Collections.Generic;
@@ -40,5 +42,13 @@ namespace taldario.PDFCreator.Setup.Shared
         public bool IsDomainMember { get; set; }
         public bool IsTerminalServer { get; set; }
         public BlockedReason BlockedReason { get; set; }
+
+        /// <summary>
+        /// The metric as the metric service takes it (and as the log shows it): JSON with enums and versions as text.
+        /// </summary>
+        public string ToJson()
+        {
+            return JsonConvert.SerializeObject(this, new StringEnumConverter(), new VersionConverter());
+        }
     }
 }

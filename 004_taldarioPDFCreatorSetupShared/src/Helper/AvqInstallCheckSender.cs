@@ -1,5 +1,3 @@
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 using System.IO;
 using System.Net;
 
@@ -28,7 +26,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 
             using (var writer = new StreamWriter(request.GetRequestStream()))
             {
-                writer.Write(JsonConvert.SerializeObject(installCheckMetric, new StringEnumConverter(), new VersionConverter()));
+                writer.Write(installCheckMetric.ToJson());
             }
 
             using (var response = (HttpWebResponse)request.GetResponse())

@@ -1,6 +1,4 @@
 using taldario.PDFCreator.Setup.Shared.Interfaces;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Converters;
 using NLog;
 using System.Linq;
 
@@ -60,7 +58,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
 
         protected void LogInstallCheckMetric(InstallCheckMetric installCheckMetric)
         {
-            Logger.Info("InstallCheckMetric: " + JsonConvert.SerializeObject(installCheckMetric, new StringEnumConverter(), new VersionConverter()));
+            Logger.Info("InstallCheckMetric: " + installCheckMetric.ToJson());
         }
     }
 }
