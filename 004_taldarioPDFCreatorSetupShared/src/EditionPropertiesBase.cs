@@ -7,8 +7,8 @@ namespace taldario.PDFCreator.Setup.Shared
     /// <summary>
     /// Holds the values of one edition; each edition class sets them in its constructor.
     /// Unless an edition sets them otherwise, it installs PDFCreator.exe into the PDFCreator folder,
-    /// installs the printer, integrates with the Explorer, may be installed silently in a domain and offers updates;
-    /// other text values are empty, lists are empty.
+    /// installs the printer, integrates with the Explorer, may be installed silently in a domain, offers updates and
+    /// does not go together with the server edition; other text values are empty.
     /// </summary>
     public abstract class EditionPropertiesBase : IEditionProperties
     {
@@ -18,8 +18,8 @@ namespace taldario.PDFCreator.Setup.Shared
 
         /// <summary>
         /// A licensed edition "PDFCreator &lt;editionName&gt;" (licence product licenseProduct): it is sold, supported,
-        /// updated and kept in the registry under keys made from its edition name, offers all components and the proxy
-        /// settings, and does not go together with the server edition.
+        /// updated and kept in the registry under keys made from its edition name, and offers all components and the
+        /// proxy settings.
         /// </summary>
         protected EditionPropertiesBase(Edition edition, string editionName, Product licenseProduct, int installCheckProductId, Guid upgradeCode, string innoSetupAppId)
         {
@@ -41,8 +41,6 @@ namespace taldario.PDFCreator.Setup.Shared
             RevokeProductName = ProductName;
             InnoSetupInstallGuid = innoSetupAppId;
             MsiUpgradeCodeGuid = upgradeCode;
-            InCompatibleProductsMsi = new List<Guid> { ServerEditionProperties.UpgradeCode };
-            InCompatibleProductsInnoSetup = new List<string> { ServerEditionProperties.InnoSetupAppId };
             GetLicenseUrl = "https://go.vendor.example/PDFCreator/Setup/Shop/" + key;
             RegistryEditionKey = key;
         }
@@ -73,8 +71,8 @@ namespace taldario.PDFCreator.Setup.Shared
         public bool WriteCampaignKeysToRegistry { get; protected set; }
         public string InnoSetupInstallGuid { get; protected set; } = "";
         public Guid MsiUpgradeCodeGuid { get; protected set; }
-        public List<Guid> InCompatibleProductsMsi { get; protected set; } = new List<Guid>();
-        public List<string> InCompatibleProductsInnoSetup { get; protected set; } = new List<string>();
+        public List<Guid> InCompatibleProductsMsi { get; protected set; } = new List<Guid> { ServerEditionProperties.UpgradeCode };
+        public List<string> InCompatibleProductsInnoSetup { get; protected set; } = new List<string> { ServerEditionProperties.InnoSetupAppId };
         public string GetLicenseUrl { get; protected set; } = "";
         public string RegistryEditionKey { get; protected set; } = "";
         public bool UpdateOffer { get; protected set; } = true;

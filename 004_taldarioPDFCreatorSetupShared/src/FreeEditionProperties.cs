@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace taldario.PDFCreator.Setup.Shared
 {
@@ -26,8 +25,6 @@ namespace taldario.PDFCreator.Setup.Shared
             WriteCampaignKeysToRegistry = customizations.WriteCampaignKeysToRegistry;
             InnoSetupInstallGuid = InnoSetupAppId;
             MsiUpgradeCodeGuid = UpgradeCode;
-            InCompatibleProductsMsi = new List<Guid> { ServerEditionProperties.UpgradeCode };
-            InCompatibleProductsInnoSetup = new List<string> { ServerEditionProperties.InnoSetupAppId };
             RegistryEditionKey = "PDFCreator";
         }
 
