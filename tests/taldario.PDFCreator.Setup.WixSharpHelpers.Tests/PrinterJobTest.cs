@@ -6,6 +6,7 @@ using Microsoft.Deployment.WindowsInstaller;
 using Moq;
 using NUnit.Framework;
 using SystemInterface.IO;
+using SystemWrapper.IO;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using WixSharpHelpers.WindowsInstallerSession;
 
@@ -45,10 +46,7 @@ namespace WixSharpHelpers.Tests
 
         private PrinterHelper MakeHelper()
         {
-            var file = new Mock<IFile>();
-            file.Setup(f => f.ReadAllText(It.IsAny<string>())).Returns((string f) => File.ReadAllText(f));
-            file.Setup(f => f.Delete(It.IsAny<string>())).Callback((string f) => File.Delete(f));
-            return new PrinterHelper(Mock.Of<IPath>(p => p.GetTempFileName() == Path.Combine(_dir, "helper.log")), file.Object);
+            return new PrinterHelper(Mock.Of<IPath>(p => p.GetTempFileName() == Path.Combine(_dir, "helper.log")), new FileWrap());
         }
 
         private ActionResult InstallPrinter(string edition, string printerNames = "")
