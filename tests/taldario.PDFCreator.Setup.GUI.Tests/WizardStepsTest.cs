@@ -146,27 +146,31 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
                 shutdownHelper.Verify(s => s.Shutdown(program.Mutex, It.IsAny<TimeSpan>()));
         }
 
+        // The wizard has one editor offer step, the one that fits the edition's option (SetupBootstrapper).
         [Test]
-        public async Task EditorOffer_DeclinedOnTheBusinessPage_IsOfferedOnceMore()
+        public async Task EditorOffer_DeclinedOnTheBusinessPage_OrTakenOnTheSecondChance()
         {
-            var edition = new FreeEditionProperties(new FreeEditionProperties.Customizations(PdfArchitectOfferOptions.Business, "", "", false));
             var showLicense = new ShowLicenseCommand(_interactionRequest, Mock.Of<IRuntimeFileLocationProvider>());
-            var businessStep = new ArchitectBusinessViewModel(_translationUpdater, new PdfArchitectHelper(), edition, showLicense);
-            var secondChanceStep = new ArchitectSecondChanceViewModel(_translationUpdater, new PdfArchitectHelper(), edition, showLicense);
+            var businessEdition = new FreeEditionProperties(new FreeEditionProperties.Customizations(PdfArchitectOfferOptions.Business, "", "", false));
+            var businessStep = new ArchitectBusinessViewModel(_translationUpdater, new PdfArchitectHelper(), businessEdition, showLicense);
+            var secondChanceStep = new ArchitectSecondChanceViewModel(_translationUpdater, new PdfArchitectHelper(), new FreeEditionProperties(), showLicense);
             var userInput = new UserInput();
 
             Assert.IsTrue(businessStep.IsStepRequired(userInput));
             var step = businessStep.ExecuteWorkflowStep(userInput);
             businessStep.ContinueWithoutArchitectCommand.Execute(null);
             await step;
-            Assert.IsTrue(secondChanceStep.IsStepRequired(userInput));
-            step = secondChanceStep.ExecuteWorkflowStep(userInput);
+            Assert.IsFalse(userInput.PdfArchitectIsSelected);
+            Assert.IsFalse(businessStep.IsStepRequired(new UserInput { UserOpenedAdvancedSettings = true }));
+
+            var notChosenOnTheStartPage = new UserInput { PdfArchitectIsSelected = false };
+            Assert.IsTrue(secondChanceStep.IsStepRequired(notChosenOnTheStartPage));
+            step = secondChanceStep.ExecuteWorkflowStep(notChosenOnTheStartPage);
             secondChanceStep.ContinueWithArchitectCommand.Execute(null);
             await step;
 
-            Assert.IsTrue(userInput.PdfArchitectIsSelected);
-            Assert.AreEqual(PdfArchitectSecondChance.Yes, userInput.PdfArchitectSecondChanceSelection);
-            Assert.IsFalse(businessStep.IsStepRequired(new UserInput { UserOpenedAdvancedSettings = true }));
+            Assert.IsTrue(notChosenOnTheStartPage.PdfArchitectIsSelected);
+            Assert.AreEqual(PdfArchitectSecondChance.Yes, notChosenOnTheStartPage.PdfArchitectSecondChanceSelection);
         }
 
         [TestCase("2020-01-31", true)]
