@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using SimpleInjector;
 using SystemInterface;
 using SystemInterface.IO;
@@ -77,6 +78,7 @@ namespace taldario.PDFCreator.Setup.GUI
             container.Register<IDirectory, DirectoryWrap>();
             container.Register<IEnvironment, EnvironmentWrap>();
             container.Register<IKernel32Wrapper, Kernel32Wrapper>();
+            container.RegisterInstance<Func<Architecture>>(() => RuntimeInformation.OSArchitecture);
             container.Register<IProcessStarter, ProcessStarter>();
         }
 

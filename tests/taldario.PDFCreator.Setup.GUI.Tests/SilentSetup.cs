@@ -11,11 +11,9 @@ using Moq;
 using SimpleInjector;
 using SystemInterface.Diagnostics;
 using taldario.PDFCreator.Setup.GUI.Helper;
-using taldario.PDFCreator.Setup.GUI.LaunchConditions;
 using taldario.PDFCreator.Setup.Shared;
 using taldario.PDFCreator.Setup.Shared.Helper;
 using taldario.PDFCreator.Setup.Shared.Interfaces;
-using Translatable;
 using WixSharpHelpers;
 
 namespace taldario.PDFCreator.Setup.GUI.Tests
@@ -83,24 +81,9 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             _container.RegisterInstance(sender.Object);
             _container.RegisterInstance(Mock.Of<IBeaconInstallCheckSender>());
             _container.RegisterInstance(Mock.Of<IMainWindowLauncher>());
-            _container.RegisterInstance(this);
-            _container.Collection.Register<ILaunchCondition>(typeof(HigherVersionInstalledCondition),
-                typeof(IncompatibleProgramsInstalledCondition), typeof(Machine), typeof(CustomEditionOnTerminalServerCondition));
+            _container.RegisterInstance<Func<Architecture>>(() => OsArchitecture);
             _container.Verify();
             return _container.GetInstance<SetupWorkflow>().Run(args);
-        }
-
-        /// <summary>The machine's processor architecture as the test sets it.</summary>
-        public class Machine : ArchitectureCondition
-        {
-            private readonly SilentSetup _setup;
-
-            public Machine(ITranslationFactory translationFactory, SilentSetup setup) : base(translationFactory)
-            {
-                _setup = setup;
-            }
-
-            protected override Architecture OsArchitecture => _setup.OsArchitecture;
         }
 
         private IProcess Start(ProcessStartInfo psi)

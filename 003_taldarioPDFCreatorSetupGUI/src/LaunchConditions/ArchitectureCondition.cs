@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using taldario.PDFCreator.Setup.Shared;
 using Translatable;
@@ -9,15 +10,16 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
     /// </summary>
     public class ArchitectureCondition : LaunchConditionBase
     {
-        public ArchitectureCondition(ITranslationFactory translationFactory) : base(translationFactory)
-        {
-        }
+        private readonly Func<Architecture> _osArchitecture;
 
-        protected virtual Architecture OsArchitecture => RuntimeInformation.OSArchitecture;
+        public ArchitectureCondition(Func<Architecture> osArchitecture, ITranslationFactory translationFactory) : base(translationFactory)
+        {
+            _osArchitecture = osArchitecture;
+        }
 
         public override ExitReason CheckCondition(bool isInteractive)
         {
-            var architecture = OsArchitecture;
+            var architecture = _osArchitecture();
             if (architecture == Architecture.X86 || architecture == Architecture.X64)
                 return ExitReason.None;
 
