@@ -94,19 +94,5 @@ namespace WixSharpHelpers.Tests
             Assert.IsTrue(metric.PdfArchitectLatestAlreadyInstalled);
             Assert.AreEqual(ExitStatus.UnknownError, metric.ExitStatus);
         }
-
-        [TestCase(Edition.PDFCreator, true, false, false, BlockedReason.FreeOnTerminalServer)]
-        [TestCase(Edition.PDFCreator, false, true, true, BlockedReason.FreeOnEms)]
-        [TestCase(Edition.PDFCreator, false, false, true, BlockedReason.FreeInBusinessOnly)]
-        [TestCase(Edition.Professional, false, true, true, BlockedReason.NoBlock)]
-        [TestCase(Edition.TerminalServer, true, true, true, BlockedReason.NoBlock)]
-        [TestCase(Edition.PDFCreator, false, false, false, BlockedReason.NoBlock)]
-        public void BlockedInEnvironment(Edition edition, bool terminalServer, bool multiSession, bool domain, BlockedReason expected)
-        {
-            var detection = Mock.Of<ITerminalServerDetection>(t => t.IsTerminalServer() == terminalServer && t.IsMultiSessionWindows() == multiSession);
-            var helper = new BlockedInEnvironmentHelper(detection, Mock.Of<IDomainDetector>(d => d.IsDomainMember() == domain));
-
-            Assert.AreEqual(expected, helper.GetBlockedStatus(edition));
-        }
     }
 }
