@@ -37,7 +37,8 @@ typedef struct
     uint32_t Reserved;
 } PORT_INFO_2;
 
-static FILE *open_store(void)
+/* Reads the whole store once, so that counting and laying out see the same entries. NULL: no store. */
+static char *read_store(size_t *length)
 {
     const char *path = getenv("PRINTER_STORE");
     char fallback[4096];
@@ -46,7 +47,23 @@ static FILE *open_store(void)
         snprintf(fallback, sizeof fallback, "%s/.spooler/printers.txt", getenv("HOME") ? getenv("HOME") : "");
         path = fallback;
     }
-    return fopen(path, "r");
+    FILE *file = fopen(path, "r");
+    char *content = NULL;
+    *length = 0;
+    if (file != NULL)
+    {
+        char chunk[4096];
+        size_t read;
+        char *grown;
+        while ((read = fread(chunk, 1, sizeof chunk, file)) > 0 && (grown = realloc(content, *length + read)) != NULL)
+        {
+            content = grown;
+            memcpy(content + *length, chunk, read);
+            *length += read;
+        }
+        fclose(file);
+    }
+    return content;
 }
 
 /* Lays the store's entries of one kind into buf: the structs first (their leading fields are the entry's strings),
@@ -57,10 +74,12 @@ static uint32_t lay_out(const char *kind, size_t structSize, int fieldCount, uns
     uint32_t count = 0;
     size_t size = 0;
     int pass;
+    size_t length;
+    char *content = read_store(&length);
 
     for (pass = 0; pass < 2; pass++)
     {
-        FILE *store = open_store();
+        FILE *store = content != NULL ? fmemopen(content, length, "r") : NULL;
         char *strings = (char *)buf + count * structSize;
         uint32_t index = 0;
         while (store != NULL && fgets(line, sizeof line, store))
@@ -94,10 +113,14 @@ static uint32_t lay_out(const char *kind, size_t structSize, int fieldCount, uns
         {
             *needed = (uint32_t)size;
             if (buf == NULL || cbBuf < size)
+            {
+                free(content);
                 return UINT32_MAX;
+            }
             memset(buf, 0, size);
         }
     }
+    free(content);
     return count;
 }
 
