@@ -59,6 +59,7 @@ namespace taldario.PDFCreator.Setup.GUI.Translations
         public string InstallButtonText { get; protected set; } = "Install";
 
         public string DownloadingButtonText { get; protected set; } = "Downloading...";
+        public string CancelDownloadButtonText { get; protected set; } = "Cancel";
 
         public string FailedSetupLaunchMessage { get; private set; } = "The new setup failed to launch, please try again.";
 

@@ -79,6 +79,11 @@ namespace taldario.PDFCreator.Setup.GUI.Translations
 
         public string UpdateInfo { get; protected set; } = "This will update {0}. The currently installed version will be removed.";
         public string OrText { get; private set; } = "or";
+        public string TrialEmailLabel { get; private set; } = "Start your free 30-day trial!";
+        public string EmailPlaceholder { get; private set; } = "Email address";
+        public string RequestTrialButtonText { get; private set; } = "Request Trial";
+        public string InvalidEmailErrorMessage { get; private set; } = "*Please provide a valid email address.";
+        public string Cancel { get; private set; } = "Cancel";
 
         public string GetInternalLicenseServerUrlInfo(string url)
         {
