@@ -80,6 +80,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
 
             Assert.AreEqual(expected, Run("", "/DeferLicenseCheck"));
             Assert.IsNull(AppSearch.GetProductName(SilentSetup.ProductCode));
+            Assert.AreEqual(expected, _setup.Metrics.Single().ExitReason);
         }
 
         [TestCase(true, false, Architecture.X64, true, ExitReason.CustomNotAllowedOnTerminalServer)]

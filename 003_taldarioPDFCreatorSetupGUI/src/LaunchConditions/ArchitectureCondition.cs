@@ -12,7 +12,8 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
     {
         private readonly Func<Architecture> _osArchitecture;
 
-        public ArchitectureCondition(Func<Architecture> osArchitecture, ITranslationFactory translationFactory) : base(translationFactory)
+        public ArchitectureCondition(Func<Architecture> osArchitecture, ITranslationFactory translationFactory, ISetupStatusProvider setupStatusProvider)
+            : base(translationFactory, setupStatusProvider)
         {
             _osArchitecture = osArchitecture;
         }

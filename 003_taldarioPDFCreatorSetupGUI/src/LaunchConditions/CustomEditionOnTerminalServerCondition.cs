@@ -17,7 +17,8 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         private readonly IUrlOpenCommand _urlOpenCommand;
 
         public CustomEditionOnTerminalServerCondition(IEditionProperties editionProperties, ITerminalServerDetection terminalServerDetection,
-            IUrlOpenCommand urlOpenCommand, ITranslationFactory translationFactory) : base(translationFactory)
+            IUrlOpenCommand urlOpenCommand, ITranslationFactory translationFactory, ISetupStatusProvider setupStatusProvider)
+            : base(translationFactory, setupStatusProvider)
         {
             _editionProperties = editionProperties;
             _terminalServerDetection = terminalServerDetection;
@@ -44,7 +45,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
             if (!isInteractive)
                 return Fail(exitReason, message, false);
 
-            if (FailAndAsk(message, translation.LikeToLearnMoreAboutTerminalServer))
+            if (FailAndAsk(exitReason, message, translation.LikeToLearnMoreAboutTerminalServer))
                 _urlOpenCommand.Execute(TerminalServerInfoUrl);
             return exitReason;
         }

@@ -15,7 +15,8 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         private readonly ICurrentVersionHelper _currentVersionHelper;
 
         public HigherVersionInstalledCondition(IMsiHelper msiHelper, IEditionProperties editionProperties, ICurrentVersionHelper currentVersionHelper,
-            ITranslationFactory translationFactory) : base(translationFactory)
+            ITranslationFactory translationFactory, ISetupStatusProvider setupStatusProvider)
+            : base(translationFactory, setupStatusProvider)
         {
             _msiHelper = msiHelper;
             _editionProperties = editionProperties;

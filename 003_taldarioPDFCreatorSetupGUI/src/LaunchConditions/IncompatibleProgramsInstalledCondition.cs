@@ -14,7 +14,8 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         private readonly IEditionProperties _editionProperties;
 
         public IncompatibleProgramsInstalledCondition(IInstalledProgramsHelper installedProgramsHelper, IEditionProperties editionProperties,
-            ITranslationFactory translationFactory) : base(translationFactory)
+            ITranslationFactory translationFactory, ISetupStatusProvider setupStatusProvider)
+            : base(translationFactory, setupStatusProvider)
         {
             _installedProgramsHelper = installedProgramsHelper;
             _editionProperties = editionProperties;
