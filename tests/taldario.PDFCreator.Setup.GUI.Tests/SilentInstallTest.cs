@@ -50,6 +50,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             var log = Path.Combine(fileBlocked ? Path.GetTempPath() : _setup.InstallDir, "PDFCreator-Setup.log");
             StringAssert.Contains(logLine, File.ReadAllText(log));
             Assert.AreEqual(expected, _setup.Metrics.Single().ExitReason);
+            Assert.IsFalse(_setup.Metrics.Single().IsUpdate);
         }
 
         [TestCase("/LicenseKey=ABCDE-12345-ABCDE-12345-ABCDE-12345", "", ExitReason.FailedLicenseCheck)]
@@ -121,6 +122,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.IsNotNull(AppSearch.GetProductName(SilentSetup.ProductCode));
             Assert.That(_setup.Started, Has.Some.StartsWith("msiexec.exe DONTREVOKELICENSE=1 /qn /x" + oldProduct));
             Assert.That(_setup.Printers, Is.EquivalentTo(new[] { "PDFCreator", "Invoices" }));
+            Assert.IsTrue(_setup.Metrics.Single().IsUpdate);
         }
     }
 }

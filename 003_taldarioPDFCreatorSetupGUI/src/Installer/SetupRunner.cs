@@ -48,6 +48,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         private readonly IMsiHelper _msiHelper;
         private readonly IWixSharpSetup _wixSharpSetup;
         private readonly IProcessStarter _processStarter;
+        private readonly ISetupStatusProvider _setupStatusProvider;
         private SetupRunnerTranslation _translation;
         private IRegistry _registry;
         /// <summary>
@@ -70,7 +71,8 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
 
         public SetupRunner(ISetupParamsHelper setupParamsHelper, IInnoSetupHelper innoSetupHelper, IPrinterHelper printerHelper, IPrinterInstaller printerInstaller,
             ISettingsBackup settingsBackup, IPdfArchitectInstallerHelper pdfArchitectInstallerHelper, IEditionProperties editionProperties, IUserInputHelper userInputHelper,
-            ITranslationFactory translationFactory, IMsiHelper msiHelper, IWixSharpSetup wixSharpSetup, IProcessStarter processStarter, IRegistry registry, InstallProperties installProperties)
+            ITranslationFactory translationFactory, IMsiHelper msiHelper, IWixSharpSetup wixSharpSetup, IProcessStarter processStarter, IRegistry registry, InstallProperties installProperties,
+            ISetupStatusProvider setupStatusProvider)
         {
             _installProperties = installProperties;
             _setupParamsHelper = setupParamsHelper;
@@ -85,6 +87,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             _wixSharpSetup = wixSharpSetup;
             _processStarter = processStarter;
             _registry = registry;
+            _setupStatusProvider = setupStatusProvider;
 
             _translation = translationFactory.CreateTranslation<SetupRunnerTranslation>();
             // Replaces the translation when the language changes, so action texts raised later
@@ -98,10 +101,14 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         /// <summary>
         /// Must be called before VersionString, LogFile, MsiErrorCode or RunInstall are used, since
         /// the wrapper throws until its setup exists.
+        /// It also tells the run whether it updates an installed version of the edition (by its installer package or its
+        /// Inno Setup install), before the wizard or the silent install asks.
         /// </summary>
         public void InitSetup()
         {
             _wixSharpSetup.InitSetup();
+            _setupStatusProvider.Status.IsUpdate = _msiHelper.IsProductInstalled(_editionProperties.MsiUpgradeCodeGuid) ||
+                                                   _innoSetupHelper.IsProductInstalled(_editionProperties.InnoSetupInstallGuid);
         }
 
         public event EventHandler<ProgressEventArgs> ProgressPercentageChanged;
