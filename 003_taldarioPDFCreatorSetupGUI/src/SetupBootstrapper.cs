@@ -202,13 +202,13 @@ namespace taldario.PDFCreator.Setup.GUI
         }
 
         /// <summary>
-        /// An edition that offers the editor with the install asks once more when it was not chosen; any other gets the
-        /// business offer, which stays away by itself when the edition offers no editor or offers it after the install.
+        /// An edition that offers the editor to all (the free edition's Offer) or lets the user decide asks once more when
+        /// it was not chosen; any other gets the business offer (the licensed editions' Business), which stays away by
+        /// itself when the edition offers no editor or offers it after the install.
         /// </summary>
         private static bool OffersEditorWithSecondChance(IEditionProperties editionProperties)
         {
-            return editionProperties.OfferPdfArchitect is PdfArchitectOfferOptions.Offer or PdfArchitectOfferOptions.OfferWithEula
-                or PdfArchitectOfferOptions.UserDecides;
+            return editionProperties.OfferPdfArchitect is PdfArchitectOfferOptions.Offer or PdfArchitectOfferOptions.UserDecides;
         }
 
         private static void RegisterInteraction(Container container, Type interaction, Type view, Type viewModel)

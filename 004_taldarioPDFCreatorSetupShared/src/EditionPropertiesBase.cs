@@ -31,6 +31,7 @@ namespace taldario.PDFCreator.Setup.Shared
             EditionName = editionName;
             InstallCheckProductID = installCheckProductId;
             PrioritySupportKey = slug.Replace("-", "_");
+            OfferPdfArchitect = PdfArchitectOfferOptions.Business;
             OfferHotFolder = true;
             OfferImages2Pdf = true;
             ShowProxyConfig = true;

@@ -3,7 +3,7 @@ namespace taldario.PDFCreator.Setup.Shared
     /// <summary>
     /// How the setup offers the PDF editor. Some options carry two names that stand for one value:
     /// Never = Disabled (no offer), Trial = Offer (offered, downloaded before the install) and
-    /// Activated = OfferWithEula (the same, with the editor's licence terms shown).
+    /// Activated = OfferWithEula = Business (the same, offered to the licensed editions on the business page).
     /// </summary>
     public enum PdfArchitectOfferOptions
     {
@@ -15,6 +15,6 @@ namespace taldario.PDFCreator.Setup.Shared
         Trial = Offer,
         OfferWithEula,
         Activated = OfferWithEula,
-        Business
+        Business = OfferWithEula
     }
 }

@@ -124,5 +124,19 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.That(_setup.Printers, Is.EquivalentTo(new[] { "PDFCreator", "Invoices" }));
             Assert.IsTrue(_setup.Metrics.Single().IsUpdate);
         }
+
+        // A licensed edition offers the editor: it is fetched from the business download address and installed, or only
+        // copied into the install folder when /Components= leaves it out.
+        [TestCase("", true)]
+        [TestCase("/Components=HOTFOLDER", false)]
+        public void Install_OfALicensedEdition_GetsTheEditorFromTheBusinessAddress(string components, bool installed)
+        {
+            Assert.AreEqual(ExitReason.None, Run("", "/DeferLicenseCheck", components));
+
+            StringAssert.Contains("E9695986-CD33-4ADF-B2A5-56047E6486FA", _setup.Downloads.Single());
+            Assert.AreEqual(installed, _setup.Started.Any(s => s.StartsWith("PdfArchitectInstaller.exe /quiet")));
+            Assert.IsTrue(File.Exists(Path.Combine(_setup.InstallDir, "PDF Architect", "PdfArchitectInstaller.exe")));
+            Assert.AreEqual(!installed, _setup.Metrics.Single().PdfArchitectUnselected);
+        }
     }
 }

@@ -5,6 +5,8 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.Deployment.WindowsInstaller;
 using Microsoft.Win32;
 using Moq;
@@ -21,7 +23,8 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
     /// <summary>
     /// The setup as the program joins it (its container, verified), for one run. Faked are only the host's parts: the
     /// processes it starts (msiexec removes the product and its printers, PrinterHelper adds printers), the printers it
-    /// finds, the service account logon, the install-check service, the terminal server, the processor and the wizard.
+    /// finds, the service account logon, the install-check service, the terminal server, the processor, the wizard and
+    /// the editor's download (a file large enough to pass for its installer, in the test's folder).
     /// The installer package is the stand-in package in a temp folder and names the edition.
     /// </summary>
     internal class SilentSetup
@@ -30,6 +33,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
         public readonly List<string> Started = new List<string>();
         public readonly List<string> Printers = new List<string>();
         public readonly List<InstallCheckMetric> Metrics = new List<InstallCheckMetric>();
+        public readonly List<string> Downloads = new List<string>();
         public readonly IEditionProperties Edition;
         public bool CanLogon = true;
         public bool TerminalServer, MultiSession;
@@ -81,9 +85,21 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             _container.RegisterInstance(sender.Object);
             _container.RegisterInstance(Mock.Of<IBeaconInstallCheckSender>());
             _container.RegisterInstance(Mock.Of<IMainWindowLauncher>());
+            var downloader = new Mock<IDownloader>();
+            downloader.Setup(d => d.DownloadFileToDirectoryAsync(It.IsAny<string>(), It.IsAny<string>(), It.IsAny<string>(), It.IsAny<CancellationToken>()))
+                .Returns((string url, string fileName, string directory, CancellationToken token) => Task.FromResult(Download(url, fileName)));
+            _container.RegisterInstance(downloader.Object);
             _container.RegisterInstance<Func<Architecture>>(() => OsArchitecture);
             _container.Verify();
             return _container.GetInstance<SetupWorkflow>().Run(args);
+        }
+
+        private string Download(string url, string fileName)
+        {
+            Downloads.Add(url);
+            var file = Path.Combine(Dir, fileName);
+            File.WriteAllBytes(file, new byte[200000]);
+            return file;
         }
 
         private IProcess Start(ProcessStartInfo psi)

@@ -146,13 +146,13 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
                 shutdownHelper.Verify(s => s.Shutdown(program.Mutex, It.IsAny<TimeSpan>()));
         }
 
-        // The wizard has one editor offer step, the one that fits the edition's option (SetupBootstrapper).
+        // The wizard has one editor offer step, the one that fits the edition's option (SetupBootstrapper): the business
+        // page for a licensed edition, the second chance for the free edition.
         [Test]
         public async Task EditorOffer_DeclinedOnTheBusinessPage_OrTakenOnTheSecondChance()
         {
             var showLicense = new ShowLicenseCommand(_interactionRequest, Mock.Of<IRuntimeFileLocationProvider>());
-            var businessEdition = new FreeEditionProperties(new FreeEditionProperties.Customizations(PdfArchitectOfferOptions.Business, "", "", false));
-            var businessStep = new ArchitectBusinessViewModel(_translationUpdater, new PdfArchitectHelper(), businessEdition, showLicense);
+            var businessStep = new ArchitectBusinessViewModel(_translationUpdater, new PdfArchitectHelper(), new ProfessionalEditionProperties(), showLicense);
             var secondChanceStep = new ArchitectSecondChanceViewModel(_translationUpdater, new PdfArchitectHelper(), new FreeEditionProperties(), showLicense);
             var userInput = new UserInput();
 
