@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Threading;
 using System.Threading.Tasks;
 using Moq;
 using NUnit.Framework;
@@ -13,6 +15,7 @@ using taldario.Obsidian.Trigger;
 using taldario.PDFCreator.Setup.GUI.Banners;
 using taldario.PDFCreator.Setup.GUI.Commands;
 using taldario.PDFCreator.Setup.GUI.Helper;
+using taldario.PDFCreator.Setup.GUI.Helper.SetupDownloadHelper;
 using taldario.PDFCreator.Setup.GUI.Interactions;
 using taldario.PDFCreator.Setup.GUI.ViewModels;
 using taldario.PDFCreator.Setup.GUI.Workflow;
@@ -171,6 +174,29 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
 
             Assert.IsTrue(notChosenOnTheStartPage.PdfArchitectIsSelected);
             Assert.AreEqual(PdfArchitectSecondChance.Yes, notChosenOnTheStartPage.PdfArchitectSecondChanceSelection);
+        }
+
+        [Test]
+        public async Task BlockedInEnvironment_ADownloadOfTheFittingEditionThatTheUserCancels_IsToldAsCancelled()
+        {
+            var edition = new TerminalServerEditionProperties();
+            var downloader = new Mock<IDownloader>();
+            downloader.Setup(d => d.DownloadStringAsync(edition.UpdateInfoUrl))
+                .ReturnsAsync($"[{edition.UpdateInfoUrlSectionname}]\nDownloadUrl=https://updates.example/setup.exe\nFileHash=0");
+            BlockedInEnvironmentViewModel blockedStep = null;
+            downloader.Setup(d => d.DownloadFileAsync("https://updates.example/setup.exe", It.IsAny<string>(), It.IsAny<CancellationToken>(), It.IsAny<Action<int>>()))
+                .Callback(() => blockedStep.CancelDownloadCommand.Execute(null))
+                .ThrowsAsync(new WebException("The request was aborted", WebExceptionStatus.RequestCanceled));
+            blockedStep = new BlockedInEnvironmentViewModel(_translationUpdater, new TranslationHelper(new AssemblyHelper()),
+                Mock.Of<IBlockedInEnvironmentHelper>(h => h.GetBlockedStatus(Edition.PDFCreator) == BlockedReason.FreeOnTerminalServer),
+                new SetupDownloadHelper(downloader.Object, new HashHelper(), new PathWrap(), new FileWrap(), _processStarter.Object), Mock.Of<IRequestHelper>(),
+                _interactionRequest, new UrlOpenCommand(_processStarter.Object), new ShowLicenseCommand(_interactionRequest, Mock.Of<IRuntimeFileLocationProvider>()),
+                new FreeEditionProperties(), _status);
+
+            Assert.IsTrue(blockedStep.IsStepRequired(new UserInput()));
+            await blockedStep.DownloadCommand.ExecuteAsync(null);
+
+            Assert.AreEqual(new[] { blockedStep.Translation.SetupDownloadCancelled }, _messages.Select(m => m.Text));
         }
 
         [TestCase("2020-01-31", true)]

@@ -1,10 +1,12 @@
 /*
  * Fetches the setup of another edition. Where to download it and its MD5 hash are taken from that edition's update
- * information (the INI text that the update check reads too); a download whose hash differs is deleted again.
+ * information (the INI text that the update check reads too); a download whose hash differs is deleted again, and a
+ * cancelled download gives false.
  */
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using NLog;
@@ -48,7 +50,15 @@ namespace taldario.PDFCreator.Setup.GUI.Helper.SetupDownloadHelper
             var fileName = PathSafe.GetFileName(new Uri(setupInfo.DownloadUrl).LocalPath);
             var targetFile = PathSafe.Combine(_path.GetTempPath(), fileName);
             _logger.Info("Downloading " + setupInfo.DownloadUrl + " to " + targetFile);
-            await _downloader.DownloadFileAsync(setupInfo.DownloadUrl, targetFile, cancellationToken, progress);
+            try
+            {
+                await _downloader.DownloadFileAsync(setupInfo.DownloadUrl, targetFile, cancellationToken, progress);
+            }
+            catch (WebException e) when (e.Status == WebExceptionStatus.RequestCanceled)
+            {
+                _logger.Info("The download of " + editionProperties.ProductName + " was cancelled");
+                return false;
+            }
 
             if (!string.Equals(_hashHelper.GetMd5FileHash(targetFile), setupInfo.FileHash, StringComparison.InvariantCultureIgnoreCase))
             {
