@@ -46,8 +46,7 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
         /// </summary>
         protected bool FailAndAsk(ExitReason exitReason, string message, string question)
         {
-            Logger.Error("Launch condition failed: " + message);
-            _setupStatusProvider.Status.ExitReason = exitReason;
+            Fail(exitReason, message, false);
             return MessageBox.Show(message + "\n\n" + question, Caption, MessageBoxButton.YesNo, MessageBoxImage.Error) == MessageBoxResult.Yes;
         }
     }
