@@ -108,11 +108,14 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.AreEqual("de", Registry.GetValue(ProgramKey, "SetupLanguage", null));
         }
 
-        [Test]
-        public void Install_RemovesTheInstalledVersionFirst_AndAddsTheLostPrintersAgain()
+        // The same edition in this version is removed keeping its licence; another edition under this upgrade code, of
+        // an older version, is removed too.
+        [TestCase(null, "5.3.0.100", "msiexec.exe DONTREVOKELICENSE=1 /qn /x")]
+        [TestCase("PDFCreator", "5.0.0.0", "msiexec.exe /qn /x")]
+        public void Install_RemovesTheInstalledVersionFirst_AndAddsTheLostPrintersAgain(string installedName, string installedVersion, string uninstall)
         {
             const string oldProduct = "{99999999-2222-3333-4444-555555555555}";
-            ProductDatabase.RecordInstalled(oldProduct, _setup.ProductName, "5.3.0.100", _setup.UpgradeCode);
+            ProductDatabase.RecordInstalled(oldProduct, installedName ?? _setup.ProductName, installedVersion, _setup.UpgradeCode);
             _setup.Printers.AddRange(new[] { "PDFCreator", "Invoices" });
 
             var exitReason = Run("", "/DeferLicenseCheck");
@@ -120,7 +123,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.AreEqual(ExitReason.None, exitReason);
             Assert.IsNull(AppSearch.GetProductName(oldProduct));
             Assert.IsNotNull(AppSearch.GetProductName(SilentSetup.ProductCode));
-            Assert.That(_setup.Started, Has.Some.StartsWith("msiexec.exe DONTREVOKELICENSE=1 /qn /x" + oldProduct));
+            Assert.That(_setup.Started, Has.Some.StartsWith(uninstall + oldProduct));
             Assert.That(_setup.Printers, Is.EquivalentTo(new[] { "PDFCreator", "Invoices" }));
             Assert.IsTrue(_setup.Metrics.Single().IsUpdate);
         }

@@ -290,10 +290,11 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         }
 
         /// <summary>
-        /// Uninstalls only when IsVersionInstalled reports this setup's version. dontRevokeLicense
-        /// is true only for a licensed edition that is installed as the same edition; in that case
-        /// msiexec is told not to revoke, and the saved values are not rewritten. In every other
-        /// licensed case, the values are saved first and written back after removal.
+        /// Uninstalls the product found under the edition's upgrade code, whatever its edition and
+        /// version, once the caller has decided so. dontRevokeLicense is true only for a licensed
+        /// edition that is installed as the same edition in this version; in that case msiexec is
+        /// told not to revoke, and the saved values are not rewritten. In every other licensed
+        /// case, the values are saved first and written back after removal.
         /// </summary>
         private async Task<InstallResult> UninstallMsiProduct()
         {
@@ -303,7 +304,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                                     IsEditionInstalledMsi(_editionProperties.PDFCreatorEdition) &&
                                     _msiHelper.IsVersionInstalled(_editionProperties.MsiUpgradeCodeGuid, thisVersion);
 
-            if (_msiHelper.IsVersionInstalled(_editionProperties.MsiUpgradeCodeGuid, thisVersion))
+            if (_msiHelper.IsProductInstalled(_editionProperties.MsiUpgradeCodeGuid))
             {
                 if (isLicensedEdition)
                 {
@@ -314,7 +315,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                 // The exit code alone is not relied on. The installed state is checked again, and
                 // if the product is still reported, a Failure with ExitReason.UninstallProduct
                 // carries the msiexec code.
-                if (_msiHelper.IsVersionInstalled(_editionProperties.MsiUpgradeCodeGuid, thisVersion))
+                if (_msiHelper.IsProductInstalled(_editionProperties.MsiUpgradeCodeGuid))
                 {
                     _logger.Error("Failed to uninstall the current PDFCreator (msi).");
                     return new InstallResult(uninstallResult, ExitReason.UninstallProduct, ExitStatus.Failure);
