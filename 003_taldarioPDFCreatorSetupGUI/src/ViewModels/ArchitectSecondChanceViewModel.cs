@@ -57,7 +57,8 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         public bool IsStepRequired(UserInput userInput)
         {
-            return !userInput.PdfArchitectIsSelected && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
+            return _editionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.Never &&
+                   !userInput.PdfArchitectIsSelected && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
         }
 
         public Task ExecuteWorkflowStep(UserInput userInput)
