@@ -22,7 +22,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             string installFolderName = _editionProperties.InstallFolderName;
 
             string trimmedDir = dir.TrimEnd('\\');
-            if (trimmedDir.EndsWith(installFolderName, System.StringComparison.InvariantCultureIgnoreCase))
+            if (PathSafe.GetFileName(trimmedDir).Equals(installFolderName, System.StringComparison.InvariantCultureIgnoreCase))
             {
                 return trimmedDir;
             }
@@ -35,7 +35,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             // Create a temp folder to check for write access
             try
             {
-                string tempPath = PathSafe.Combine(installDirectory, "temp");
+                string tempPath = PathSafe.Combine(installDirectory, "temp" + System.Guid.NewGuid().ToString("N"));
                 _directory.CreateDirectory(tempPath);
 
                 //directory created, now delete it
