@@ -31,7 +31,7 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             var box = d as PasswordBox;
 
-            if (d == null || !GetBindPassword(d))
+            if (box == null || !GetBindPassword(d))
                 return;
 
             // The handler is detached while Password is assigned, because that assignment raises

@@ -47,7 +47,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         {
             var userInputHelper = new UserInput();
 
-            var value = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", "");
+            var value = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", null);
             // Only a null result falls back to the UI culture; an empty string read from the
             // registry is kept as the language code.
             if (value != null)

@@ -47,8 +47,9 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         protected override void HandleInteractionObjectChanged()
         {
-            if (Interaction.ShowExtendedUpdateHint)
-                UpdateMessage = Translation.UpdateHintLatestWindows + Environment.NewLine + Environment.NewLine;
+            UpdateMessage = Interaction.ShowExtendedUpdateHint
+                ? Translation.UpdateHintLatestWindows + Environment.NewLine + Environment.NewLine
+                : "";
             UpdateMessage += Translation.WouldYouLikeToInstallOrDownload;
             RaisePropertyChanged(nameof(UpdateMessage));
 
