@@ -18,7 +18,7 @@ namespace taldario.PDFCreator.Setup.GUI
         {
             try
             {
-                var subKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\taldario\\" + _editionProperties.InstallFolderName + "\\Program");
+                using var subKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\taldario\\" + _editionProperties.InstallFolderName + "\\Program");
                 var value = subKey?.GetValue("ApplicationPath")?.ToString();
                 return !string.IsNullOrEmpty(value)
                     ? value

@@ -56,7 +56,7 @@ namespace taldario.PDFCreator.Setup.GUI
 
         private void UnpackDelta(string deltaFile, string sourceFile, string targetFile)
         {
-            var process = new Process();
+            using var process = new Process();
             process.StartInfo.FileName = PathSafe.Combine(RuntimePath, "Octodiff.exe");
             process.StartInfo.Arguments = $"patch \"{sourceFile}\" \"{deltaFile}\" \"{targetFile}\"";
             process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;

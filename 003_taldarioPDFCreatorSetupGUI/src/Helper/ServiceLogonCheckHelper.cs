@@ -9,6 +9,9 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         private static extern bool LogonUser(string pszUsername, string pszDomain, string pszPassword,
             int dwLogonType, int dwLogonProvider, ref IntPtr phToken);
 
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CloseHandle(IntPtr hObject);
+
         /// <summary>
         ///     Returns true if the username and password are valid.
         /// </summary>
@@ -30,7 +33,10 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                 userDomain = "";
             }
 
-            return LogonUser(userName, userDomain, password, 5, 0, ref token);
+            var canLogon = LogonUser(userName, userDomain, password, 5, 0, ref token);
+            if (token != IntPtr.Zero)
+                CloseHandle(token);
+            return canLogon;
         }
 
         public int GetLastWin32Error()
