@@ -32,7 +32,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             return _setup.Run(packageLines, new[] { "/VerySilent", "/Dir=" + _setup.InstallDir }.Concat(args).ToArray());
         }
 
-        // J8 and J12: the package runs; its exit code decides; the setup's log with the package's log goes to the
+        // The package runs; its exit code decides; the setup's log with the package's log goes to the
         // install folder (or the temp folder on failure) and the install check reports the outcome.
         [TestCase("", false, ExitReason.None, 0, "Installation completed successfully")]
         [TestCase("ScheduleReboot=1", false, ExitReason.None, 3010, "Installation completed successfully")]
@@ -69,7 +69,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             Assert.IsNull(Registry.GetValue(ProgramKey, "License", null));
         }
 
-        // J10: the setup stops at the first launch condition that fails, before the licence check and the package.
+        // The setup stops at the first launch condition that fails, before the licence check and the package.
         [TestCase("6.0.0.0", false, ExitReason.HigherVersionInstalled)]
         [TestCase("5.3.0.100", true, ExitReason.IncompatibleProgramInstalled)]
         [TestCase("6.0.0.0", true, ExitReason.HigherVersionInstalled)]

@@ -21,7 +21,7 @@ using Translatable;
 
 namespace taldario.PDFCreator.Setup.GUI.Tests
 {
-    // J11: the setup looks for a newer setup of its edition online, offers it with the changes since its own
+    // The setup looks for a newer setup of its edition online, offers it with the changes since its own
     // version, downloads it, checks its hash and starts it.
     [TestFixture]
     public class UpdateCheckTest

@@ -27,7 +27,7 @@ using Translatable;
 
 namespace taldario.PDFCreator.Setup.GUI.Tests
 {
-    // J9: the wizard steps' rules. The user's messages are answered by the test instead of a window.
+    // The wizard steps' rules. The user's messages are answered by the test instead of a window.
     [TestFixture]
     public class WizardStepsTest
     {
