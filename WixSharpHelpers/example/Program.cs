@@ -47,17 +47,17 @@ namespace WixSharpHelpersExample
                     msiHelper.GetInstalledVersion(edition.MsiUpgradeCodeGuid), productCode, msiHelper.GetInstalledProductName(productCode, true),
                     msiHelper.IsVersionInstalled(edition.MsiUpgradeCodeGuid, new Version(5, 2, 1, 1900)));
 
-                var installedPrograms = new InstalledProgramsHelper();
+                var installedProgramsHelper = new InstalledProgramsHelper();
                 Console.WriteLine("InstalledProgramsHelper: installer products [{0}], Inno Setup programs [{1}]",
-                    string.Join(", ", installedPrograms.GetInstalledMsiPrograms(new[] { edition.MsiUpgradeCodeGuid }, true)),
-                    string.Join(", ", installedPrograms.GetInstalledInnoSetupPrograms(edition.InCompatibleProductsInnoSetup)));
+                    string.Join(", ", installedProgramsHelper.GetInstalledMsiPrograms(new[] { edition.MsiUpgradeCodeGuid }, true)),
+                    string.Join(", ", installedProgramsHelper.GetInstalledInnoSetupPrograms(edition.InCompatibleProductsInnoSetup)));
 
                 var properties = new SessionPropertiesWrapper(sessionWrapper);
-                var version = new CurrentVersionHelperMsi(sessionWrapper);
+                var versionHelper = new CurrentVersionHelperMsi(sessionWrapper);
                 Console.WriteLine("SessionPropertiesWrapper: product \"{0}\", language {1}, update {2}, components [{3}], proxy {4}, install dir {5}",
                     properties.ProductName, properties.LanguageIso2LetterCode, properties.Update, string.Join(", ", properties.Components),
                     properties.ProxySettings.ProxyAddress, properties.InstallDir);
-                Console.WriteLine("CurrentVersionHelperMsi: {0} / {1}", version.FormatWithThreeDigits(), version.FormatWithBuildNumber());
+                Console.WriteLine("CurrentVersionHelperMsi: {0} / {1}", versionHelper.FormatWithThreeDigits(), versionHelper.FormatWithBuildNumber());
 
                 InstallAndUninstallPrinter();
             }

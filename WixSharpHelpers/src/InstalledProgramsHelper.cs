@@ -30,10 +30,10 @@ namespace WixSharpHelpers
             var innoSetupHelper = new InnoSetupHelper();
             var installedPrograms = new List<string>();
 
-            foreach (var upgradeAppId in programUninstallKeys)
+            foreach (var innoSetupAppId in programUninstallKeys)
             {
-                if(innoSetupHelper.IsProductInstalled(upgradeAppId))
-                    installedPrograms.Add(innoSetupHelper.GetInstalledProductName(upgradeAppId));
+                if(innoSetupHelper.IsProductInstalled(innoSetupAppId))
+                    installedPrograms.Add(innoSetupHelper.GetInstalledProductName(innoSetupAppId));
             }
 
             return installedPrograms;

@@ -90,9 +90,9 @@ namespace WixSharpHelpers
         }
         #endregion
 
-        private void AddPrinterHelperLogfileToSessionLog(string printerhelperLogfile)
+        private void AddPrinterHelperLogfileToSessionLog(string printerHelperLogFile)
         {
-            var printerHelperLogContent = _file.ReadAllText(printerhelperLogfile);
+            var printerHelperLogContent = _file.ReadAllText(printerHelperLogFile);
             _logger.Log("----------------- PrinterHelper log start -----------------");
             _logger.Log(printerHelperLogContent);
             _logger.Log("----------------- PrinterHelper log end -----------------");
@@ -100,19 +100,19 @@ namespace WixSharpHelpers
 
         public ActionResult InstallPrinter(Session session)
         {
-            const int printerHelperTimout = 60000;
-            const int timeout = 255;
+            const int printerHelperTimeout = 60000;
+            const int timeoutExitCode = 255;
 
             try
             {
                 _logger.Log("Starting install printer action", "InstallPrinter");
 
-                var appName = session.Property("INSTALLDIR");
+                var installDir = session.Property("INSTALLDIR");
                 var edition = session.Property("EDITION");
 
-                var printerHelperPath = Path.Combine(appName, "PrinterHelper.exe");
+                var printerHelperPath = Path.Combine(installDir, "PrinterHelper.exe");
                 _logger.Log("EDITION: " + edition, "InstallPrinter");
-                _logger.Log("INSTALLDIR: " + appName, "InstallPrinter");
+                _logger.Log("INSTALLDIR: " + installDir, "InstallPrinter");
 
                 var isServerEdition = edition == "PDFCreatorServer";
                 var applicationExecutableName = isServerEdition ? "PrintJobSource.exe" : "PDFCreator-cli.exe";
@@ -121,7 +121,7 @@ namespace WixSharpHelpers
                 if (printerNames[0].IsNullOrEmpty())
                     printerNames[0] = isServerEdition ? "PDFCreator Server" : "PDFCreator";
 
-                var exitCode = timeout;
+                var exitCode = timeoutExitCode;
 
                 var printerHelperProcess = new Process();
 
@@ -139,7 +139,7 @@ namespace WixSharpHelpers
                 }
 
                 string printerHelperArguments;
-                var applicationExecutablePath = Path.Combine(appName, applicationExecutableName);
+                var applicationExecutablePath = Path.Combine(installDir, applicationExecutableName);
 
                 if (pdfCreatorPrinters.Count == 0)
                 {
@@ -167,7 +167,7 @@ namespace WixSharpHelpers
                 printerHelperProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 printerHelperProcess.Start();
 
-                if (printerHelperProcess.WaitForExit(printerHelperTimout))
+                if (printerHelperProcess.WaitForExit(printerHelperTimeout))
                     exitCode = printerHelperProcess.ExitCode;
 
                 if (exitCode == 0)
@@ -177,7 +177,7 @@ namespace WixSharpHelpers
                 }
                 else
                 {
-                    var exitMessage = exitCode == timeout ? "The printer installation timed out" : "There was an error installing one or more printers";
+                    var exitMessage = exitCode == timeoutExitCode ? "The printer installation timed out" : "There was an error installing one or more printers";
 
                     _logger.Log(exitMessage , "InstallPrinter");
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Media;
 using taldario.DataStorage;
 using taldario.LicenseValidator.Bootstrapping;
@@ -138,7 +137,7 @@ namespace taldario.PDFCreator.Editions.PDFCreatorTerminalServer
 
         protected override Type[] GetStartupActions()
         {
-            return base.GetStartupActions().ToList().ToArray();
+            return base.GetStartupActions();
         }
 
         protected override void RegisterPdfProcessor(Container container)
@@ -181,7 +180,7 @@ namespace taldario.PDFCreator.Editions.PDFCreatorTerminalServer
             container.Register<IImagesToPdf, PdfToolsImagesToPdf>();
         }
 
-        protected override List<(string regionName, Type viewTyp)> PrintJobShellViewRegister()
+        protected override List<(string regionName, Type viewType)> PrintJobShellViewRegister()
         {
             var views = base.PrintJobShellViewRegister();
             views.Add((PrintJobRegionNames.PrintJobViewBannerRegion, typeof(LicenseExpirationReminderControl)));

@@ -45,7 +45,7 @@ namespace taldario.PDFCreator.Setup.GUI
                 installCheckMetric.IsUpdate = setupStatus.IsUpdate;
                 installCheckMetric.LanguageIso2LetterCode = userInput.LanguageIso2LetterCode;
                 installCheckMetric.PdfArchitectInstalledVersion = alreadyInstalledPdfArchitectVersion;
-                installCheckMetric.PdfArchitectLatestAlreadyInstalled = alreadyInstalledPdfArchitectVersion.Major >= 9;
+                installCheckMetric.PdfArchitectLatestAlreadyInstalled = alreadyInstalledPdfArchitectVersion.Major >= PdfArchitectHelper.LatestMajorVersion;
                 installCheckMetric.PdfArchitectSecondChance = userInput.PdfArchitectSecondChanceSelection;
                 installCheckMetric.PdfArchitectUnselected = !userInput.PdfArchitectIsSelected;
                 installCheckMetric.Product = BaseGetProductString(editionProperties.InstallCheckProductID);

@@ -52,11 +52,11 @@ namespace WixSharpHelpers.WindowsInstallerSession
                 installCheckMetric.IsUpdate = sessionPropertiesWrapper.Update;
                 installCheckMetric.LanguageIso2LetterCode = sessionPropertiesWrapper.LanguageIso2LetterCode;
                 installCheckMetric.PdfArchitectInstalledVersion = GetPdfArchitectInstalledVersion(sessionPropertiesWrapper);
-                installCheckMetric.PdfArchitectLatestAlreadyInstalled = installCheckMetric.PdfArchitectInstalledVersion.Major >= 9;
+                installCheckMetric.PdfArchitectLatestAlreadyInstalled = installCheckMetric.PdfArchitectInstalledVersion.Major >= PdfArchitectHelper.LatestMajorVersion;
                 installCheckMetric.PdfArchitectSecondChance = PdfArchitectSecondChance.NotApplicable;
                 installCheckMetric.PdfArchitectUnselected = false;
                 installCheckMetric.Product = GetProductString(sessionPropertiesWrapper);
-                installCheckMetric.SetupMode = IsUiLoaded(sessionPropertiesWrapper);
+                installCheckMetric.SetupMode = GetSetupMode(sessionPropertiesWrapper);
                 installCheckMetric.SetupType = SetupType.MsiPackage;
                 installCheckMetric.Version = new CurrentVersionHelperMsi(sessionWrapper).GetApplicationVersion();
 
@@ -122,7 +122,7 @@ namespace WixSharpHelpers.WindowsInstallerSession
             return BaseGetProductString(pdfCreatorProductId);
         }
 
-        private SetupMode IsUiLoaded(SessionPropertiesWrapper sessionPropertiesWrapper)
+        private SetupMode GetSetupMode(SessionPropertiesWrapper sessionPropertiesWrapper)
         {
             var uiLoaded = sessionPropertiesWrapper.WixsharpRuntimeData.Split('\n').Select(s => s.Trim()).Any(data => string.Equals(data, "UiLoaded=true", StringComparison.InvariantCultureIgnoreCase));
 

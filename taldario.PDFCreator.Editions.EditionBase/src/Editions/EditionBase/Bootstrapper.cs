@@ -80,9 +80,9 @@ namespace taldario.PDFCreator.Editions.EditionBase
         public abstract void RegisterEditionDependentRegions(IRegionManager regionManager);
 
         /// <summary>The views of the print job window's regions; none by default.</summary>
-        protected internal virtual List<(string regionName, Type viewTyp)> PrintJobShellViewRegister()
+        protected internal virtual List<(string regionName, Type viewType)> PrintJobShellViewRegister()
         {
-            return new List<(string regionName, Type viewTyp)>();
+            return new List<(string regionName, Type viewType)>();
         }
     }
 }

@@ -37,8 +37,8 @@ namespace taldario.PDFCreator.Editions.EditionBase
 
             var regionManager = new RegionManager();
             bootstrapper.RegisterEditionDependentRegions(regionManager);
-            foreach (var (regionName, viewTyp) in bootstrapper.PrintJobShellViewRegister())
-                regionManager.RegisterViewWithRegion(regionName, viewTyp);
+            foreach (var (regionName, viewType) in bootstrapper.PrintJobShellViewRegister())
+                regionManager.RegisterViewWithRegion(regionName, viewType);
 
             application.Run(new Window
             {
