@@ -32,7 +32,7 @@ namespace WixSharpHelpersExample
             var sessionWrapper = new SessionWrapper(session);
 
             var edition = EditionHelper.GetEditionProperties(session["ProductName"]);
-            var innoSetupAppId = edition.InCompatibleProductsInnoSetup[0];
+            var innoSetupAppId = edition.IncompatibleProductsInnoSetup[0];
             ProductDatabase.RecordInstalled(ProductCode, "PDFCreator Professional", "5.2.1.1900", edition.MsiUpgradeCodeGuid.ToString("B").ToUpper());
             using (var key = Registry.LocalMachine.CreateSubKey(UninstallKey + innoSetupAppId + "_is1"))
                 key.SetValue("DisplayName", "PDFCreator Server 3.5");
@@ -50,7 +50,7 @@ namespace WixSharpHelpersExample
                 var installedProgramsHelper = new InstalledProgramsHelper();
                 Console.WriteLine("InstalledProgramsHelper: installer products [{0}], Inno Setup programs [{1}]",
                     string.Join(", ", installedProgramsHelper.GetInstalledMsiPrograms(new[] { edition.MsiUpgradeCodeGuid }, true)),
-                    string.Join(", ", installedProgramsHelper.GetInstalledInnoSetupPrograms(edition.InCompatibleProductsInnoSetup)));
+                    string.Join(", ", installedProgramsHelper.GetInstalledInnoSetupPrograms(edition.IncompatibleProductsInnoSetup)));
 
                 var properties = new SessionPropertiesWrapper(sessionWrapper);
                 var versionHelper = new CurrentVersionHelperMsi(sessionWrapper);

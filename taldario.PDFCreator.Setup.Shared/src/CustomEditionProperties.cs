@@ -13,7 +13,7 @@ namespace taldario.PDFCreator.Setup.Shared
         {
             // A custom edition is made for one customer: it is not sold in the shop and gets no update offers.
             UpdateInfoUrl = "";
-            UpdateInfoUrlSectionname = "";
+            UpdateInfoUrlSectionName = "";
             ChangeLogUrl = "";
             UpdateOffer = false;
             GetLicenseUrl = "";

@@ -36,7 +36,7 @@ namespace taldario.PDFCreator.Setup.Shared
             OfferImages2Pdf = true;
             ShowProxyConfig = true;
             UpdateInfoUrl = "https://updates.example/" + slug + "/update-info.txt";
-            UpdateInfoUrlSectionname = key;
+            UpdateInfoUrlSectionName = key;
             ChangeLogUrl = "https://updates.example/" + slug + "/changelog.json";
             LicenseProduct = licenseProduct;
             RevokeProductName = ProductName;
@@ -59,7 +59,7 @@ namespace taldario.PDFCreator.Setup.Shared
         public bool WindowsExplorerIntegration { get; protected set; } = true;
         public bool ShowProxyConfig { get; protected set; }
         public string UpdateInfoUrl { get; protected set; } = "";
-        public string UpdateInfoUrlSectionname { get; protected set; } = "";
+        public string UpdateInfoUrlSectionName { get; protected set; } = "";
         public string ChangeLogUrl { get; protected set; } = "";
         public bool InstallPrinter { get; protected set; } = true;
         public bool AllowSilentInDomain { get; protected set; } = true;
@@ -72,8 +72,8 @@ namespace taldario.PDFCreator.Setup.Shared
         public bool WriteCampaignKeysToRegistry { get; protected set; }
         public string InnoSetupInstallGuid { get; protected set; } = "";
         public Guid MsiUpgradeCodeGuid { get; protected set; }
-        public List<Guid> InCompatibleProductsMsi { get; protected set; } = new List<Guid> { ServerEditionProperties.UpgradeCode };
-        public List<string> InCompatibleProductsInnoSetup { get; protected set; } = new List<string> { ServerEditionProperties.InnoSetupAppId };
+        public List<Guid> IncompatibleProductsMsi { get; protected set; } = new List<Guid> { ServerEditionProperties.UpgradeCode };
+        public List<string> IncompatibleProductsInnoSetup { get; protected set; } = new List<string> { ServerEditionProperties.InnoSetupAppId };
         public string GetLicenseUrl { get; protected set; } = "";
         public string RegistryEditionKey { get; protected set; } = "";
         public bool UpdateOffer { get; protected set; } = true;

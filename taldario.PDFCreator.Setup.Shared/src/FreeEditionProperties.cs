@@ -17,7 +17,7 @@ namespace taldario.PDFCreator.Setup.Shared
             InstallCheckProductID = 1;
             OfferPdfArchitect = customizations.OfferPdfArchitect;
             UpdateInfoUrl = "https://updates.example/pdfcreator/update-info.txt";
-            UpdateInfoUrlSectionname = "PDFCreator";
+            UpdateInfoUrlSectionName = "PDFCreator";
             ChangeLogUrl = "https://updates.example/pdfcreator/changelog.json";
             AllowSilentInDomain = false;
             Campaign = customizations.Campaign;

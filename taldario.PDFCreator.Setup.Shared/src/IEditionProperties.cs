@@ -22,7 +22,7 @@ namespace taldario.PDFCreator.Setup.Shared
         bool WindowsExplorerIntegration { get; }
         bool ShowProxyConfig { get; }
         string UpdateInfoUrl { get; }
-        string UpdateInfoUrlSectionname { get; }
+        string UpdateInfoUrlSectionName { get; }
         string ChangeLogUrl { get; }
         bool InstallPrinter { get; }
         bool AllowSilentInDomain { get; }
@@ -35,8 +35,8 @@ namespace taldario.PDFCreator.Setup.Shared
         bool WriteCampaignKeysToRegistry { get; }
         string InnoSetupInstallGuid { get; }
         Guid MsiUpgradeCodeGuid { get; }
-        List<Guid> InCompatibleProductsMsi { get; }
-        List<string> InCompatibleProductsInnoSetup { get; }
+        List<Guid> IncompatibleProductsMsi { get; }
+        List<string> IncompatibleProductsInnoSetup { get; }
         string GetLicenseUrl { get; }
         string RegistryEditionKey { get; }
         bool UpdateOffer { get; }

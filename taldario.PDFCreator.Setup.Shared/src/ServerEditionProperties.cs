@@ -15,8 +15,8 @@ namespace taldario.PDFCreator.Setup.Shared
             InstallFolderName = "PDFCreator Server";
             ApplicationFilename = "PDFCreatorServer.exe";
             WindowsExplorerIntegration = false;
-            InCompatibleProductsMsi = new List<Guid> { FreeEditionProperties.UpgradeCode, ProfessionalEditionProperties.UpgradeCode, TerminalServerEditionProperties.UpgradeCode, CustomEditionProperties.UpgradeCode };
-            InCompatibleProductsInnoSetup = new List<string> { FreeEditionProperties.InnoSetupAppId, ProfessionalEditionProperties.InnoSetupAppId, TerminalServerEditionProperties.InnoSetupAppId, CustomEditionProperties.InnoSetupAppId };
+            IncompatibleProductsMsi = new List<Guid> { FreeEditionProperties.UpgradeCode, ProfessionalEditionProperties.UpgradeCode, TerminalServerEditionProperties.UpgradeCode, CustomEditionProperties.UpgradeCode };
+            IncompatibleProductsInnoSetup = new List<string> { FreeEditionProperties.InnoSetupAppId, ProfessionalEditionProperties.InnoSetupAppId, TerminalServerEditionProperties.InnoSetupAppId, CustomEditionProperties.InnoSetupAppId };
             IsServerEdition = true;
         }
     }

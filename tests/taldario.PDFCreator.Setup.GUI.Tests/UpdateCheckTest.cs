@@ -39,7 +39,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             var downloadedFile = "";
             var downloader = new Mock<IDownloader>();
             downloader.Setup(d => d.DownloadStringAsync(edition.UpdateInfoUrl))
-                .ReturnsAsync($"[{edition.UpdateInfoUrlSectionname}]\nVersion={onlineVersion}\nDownloadUrl=https://updates.example/setup.exe\nFileHash={md5}");
+                .ReturnsAsync($"[{edition.UpdateInfoUrlSectionName}]\nVersion={onlineVersion}\nDownloadUrl=https://updates.example/setup.exe\nFileHash={md5}");
             downloader.Setup(d => d.DownloadStringAsync(edition.ChangeLogUrl))
                 .ReturnsAsync("[{\"Version\":\"5.3.0.100\"},{\"Version\":\"6.0.0.0\",\"Changes\":[{\"Type\":\"Feature\",\"Text\":\"New\"}]}]");
             downloader.Setup(d => d.DownloadFileAsync("https://updates.example/setup.exe", It.IsAny<string>(), It.IsAny<CancellationToken>(), It.IsAny<Action<int>>()))

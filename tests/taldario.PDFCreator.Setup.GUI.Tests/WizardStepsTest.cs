@@ -182,7 +182,7 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
             var edition = new TerminalServerEditionProperties();
             var downloader = new Mock<IDownloader>();
             downloader.Setup(d => d.DownloadStringAsync(edition.UpdateInfoUrl))
-                .ReturnsAsync($"[{edition.UpdateInfoUrlSectionname}]\nDownloadUrl=https://updates.example/setup.exe\nFileHash=0");
+                .ReturnsAsync($"[{edition.UpdateInfoUrlSectionName}]\nDownloadUrl=https://updates.example/setup.exe\nFileHash=0");
             BlockedInEnvironmentViewModel blockedStep = null;
             downloader.Setup(d => d.DownloadFileAsync("https://updates.example/setup.exe", It.IsAny<string>(), It.IsAny<CancellationToken>(), It.IsAny<Action<int>>()))
                 .Callback(() => blockedStep.CancelDownloadCommand.Execute(null))

@@ -23,7 +23,7 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         public bool WindowsExplorerIntegration { get; }
         public bool ShowProxyConfig { get; }
         public string UpdateInfoUrl { get; }
-        public string UpdateInfoUrlSectionname { get; }
+        public string UpdateInfoUrlSectionName { get; }
         public string ChangeLogUrl { get; }
         public bool InstallPrinter { get; }
         public bool AllowSilentInDomain { get; }
@@ -36,8 +36,8 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         public bool WriteCampaignKeysToRegistry { get; }
         public string InnoSetupInstallGuid { get; }
         public Guid MsiUpgradeCodeGuid { get; }
-        public List<Guid> InCompatibleProductsMsi { get; }
-        public List<string> InCompatibleProductsInnoSetup { get; }
+        public List<Guid> IncompatibleProductsMsi { get; }
+        public List<string> IncompatibleProductsInnoSetup { get; }
         public string GetLicenseUrl { get; }
         public string RegistryEditionKey { get; }
         public bool UpdateOffer { get; }

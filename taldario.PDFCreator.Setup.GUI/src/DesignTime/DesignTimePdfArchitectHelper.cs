@@ -5,7 +5,7 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
 {
     internal class DesignTimePdfArchitectHelper : IPdfArchitectHelper
     {
-        public bool IsLatestVersionIsInstalled()
+        public bool IsLatestVersionInstalled()
         {
             return false;
         }

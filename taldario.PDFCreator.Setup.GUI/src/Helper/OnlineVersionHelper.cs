@@ -57,7 +57,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             var onlineVersion = new PdfCreatorOnlineVersion(new Version(0, 0, 0, 0), "", "", new List<ReleaseInfo>());
 
             string url = _editionProperties.UpdateInfoUrl;
-            string sectionName = _editionProperties.UpdateInfoUrlSectionname;
+            string sectionName = _editionProperties.UpdateInfoUrlSectionName;
 
             try
             {

@@ -38,7 +38,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             // option is Trial or Activated and the latest version is not yet installed; for
             // example, selected with Trial but latest already installed gives false.
             userInput.PdfArchitectIsSelected &= _editionProperties.OfferPdfArchitect is PdfArchitectOfferOptions.Trial or PdfArchitectOfferOptions.Activated &&
-                                                !_architectHelper.IsLatestVersionIsInstalled();
+                                                !_architectHelper.IsLatestVersionInstalled();
             userInput.HotFolderIsSelected &= _editionProperties.OfferHotFolder;
             userInput.Images2PdfIsSelected &= _editionProperties.OfferImages2Pdf;
         }

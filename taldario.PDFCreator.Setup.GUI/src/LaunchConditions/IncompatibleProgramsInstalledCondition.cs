@@ -23,8 +23,8 @@ namespace taldario.PDFCreator.Setup.GUI.LaunchConditions
 
         public override ExitReason CheckCondition(bool isInteractive)
         {
-            var programs = _installedProgramsHelper.GetInstalledMsiPrograms(_editionProperties.InCompatibleProductsMsi, true)
-                .Concat(_installedProgramsHelper.GetInstalledInnoSetupPrograms(_editionProperties.InCompatibleProductsInnoSetup))
+            var programs = _installedProgramsHelper.GetInstalledMsiPrograms(_editionProperties.IncompatibleProductsMsi, true)
+                .Concat(_installedProgramsHelper.GetInstalledInnoSetupPrograms(_editionProperties.IncompatibleProductsInnoSetup))
                 .ToList();
             if (!programs.Any())
                 return ExitReason.None;

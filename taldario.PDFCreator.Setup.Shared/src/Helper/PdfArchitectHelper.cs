@@ -13,7 +13,7 @@ namespace taldario.PDFCreator.Setup.Shared.Helper
         public const int LatestMajorVersion = 9;
         private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall";
 
-        public bool IsLatestVersionIsInstalled()
+        public bool IsLatestVersionInstalled()
         {
             return GetInstalledPdfArchitectVersion().Major >= LatestMajorVersion;
         }

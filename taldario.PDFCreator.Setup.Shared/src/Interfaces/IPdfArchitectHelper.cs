@@ -4,7 +4,7 @@ namespace taldario.PDFCreator.Setup.Shared.Interfaces
 {
     public interface IPdfArchitectHelper
     {
-        bool IsLatestVersionIsInstalled();
+        bool IsLatestVersionInstalled();
 
         /// <summary>The installed version, 0.0 when the editor is not installed.</summary>
         Version GetInstalledPdfArchitectVersion();

@@ -95,7 +95,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper.SetupDownloadHelper
             using (var stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(updateInfo)))
                 new IniStorage("").ReadData(stream, data);
 
-            var section = editionProperties.UpdateInfoUrlSectionname;
+            var section = editionProperties.UpdateInfoUrlSectionName;
             return new DownloadableSetupInfo
             {
                 DownloadUrl = data.GetValue(section + "\\DownloadUrl"),
