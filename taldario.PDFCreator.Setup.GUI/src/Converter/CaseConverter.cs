@@ -24,11 +24,11 @@ namespace taldario.PDFCreator.Setup.GUI.Converter
                 switch (Case)
                 {
                     case CharacterCasing.Lower:
-                        return (value as string)!.ToLower(_culture);
+                        return (value as string).ToLower(_culture);
                     case CharacterCasing.Normal:
                         return value as string;
                     case CharacterCasing.Upper:
-                        return (value as string)!.ToUpper(_culture);
+                        return (value as string).ToUpper(_culture);
                     default:
                         return value as string;
                 }

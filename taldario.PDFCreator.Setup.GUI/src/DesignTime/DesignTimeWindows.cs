@@ -37,9 +37,9 @@ namespace taldario.PDFCreator.Setup.GUI.DesignTime
         }
     }
 
-    internal class DesignTimeMainWidowViewModel : MainWindowViewModel
+    internal class DesignTimeMainWindowViewModel : MainWindowViewModel
     {
-        public DesignTimeMainWidowViewModel() : base(new DesignTimeTranslationUpdater(), new DesignTimeCurrentVersionHelper(),
+        public DesignTimeMainWindowViewModel() : base(new DesignTimeTranslationUpdater(), new DesignTimeCurrentVersionHelper(),
             new List<IWorkflowStep>(), new InteractionRequest(), new DesignTimeSetupStatusProvider(), null,
             new ProfessionalEditionProperties(), new UrlOpenCommand(new DesignTimeProcessStarter()))
         {

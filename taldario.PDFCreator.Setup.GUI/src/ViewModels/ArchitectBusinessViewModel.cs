@@ -13,7 +13,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 {
     public class ArchitectBusinessViewModel : TranslatableViewModelBase<ArchitectBusinessTranslation>, IWorkflowViewModel
     {
-        private readonly IPdfArchitectHelper _pdfArchitectInstallerHelper;
+        private readonly IPdfArchitectHelper _pdfArchitectHelper;
         private readonly TaskCompletionSource<object> _taskCompletionSource = new TaskCompletionSource<object>();
         private readonly IEditionProperties _editionProperties;
         private static readonly Logger Logger = LogManager.GetCurrentClassLogger();
@@ -30,7 +30,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             ShowLicenseCommand showLicenseCommand)
             : base(translationUpdater)
         {
-            _pdfArchitectInstallerHelper = pdfArchitectHelper;
+            _pdfArchitectHelper = pdfArchitectHelper;
             _editionProperties = editionProperties;
             ShowLicenseCommand = showLicenseCommand.ToExclusive(_commandLock);
         }
@@ -57,7 +57,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             if (_editionProperties.OfferPdfArchitect == PdfArchitectOfferOptions.Never ||
                 _editionProperties.OfferPdfArchitect == PdfArchitectOfferOptions.AfterInstallation)
                 return false;
-            if (_pdfArchitectInstallerHelper.IsLatestVersionIsInstalled())
+            if (_pdfArchitectHelper.IsLatestVersionInstalled())
                 return false;
             if (userInput.UserOpenedAdvancedSettings)
                 return false;

@@ -58,7 +58,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public bool IsStepRequired(UserInput userInput)
         {
             return _editionProperties.OfferPdfArchitect != PdfArchitectOfferOptions.Never &&
-                   !userInput.PdfArchitectIsSelected && !_pdfArchitectHelper.IsLatestVersionIsInstalled();
+                   !userInput.PdfArchitectIsSelected && !_pdfArchitectHelper.IsLatestVersionInstalled();
         }
 
         public Task ExecuteWorkflowStep(UserInput userInput)

@@ -112,7 +112,6 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             _setupDownloadHelper = setupDownloadHelper;
             _requestHelper = requestHelper;
             _interactionRequest = interactionRequest;
-            _urlOpenCommand = urlOpenCommand;
             _currentEditionProperties = currentEditionProperties;
             _setupStatusProvider = setupStatusProvider;
         }
@@ -128,7 +127,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         /// then to launching it. Example: after DownloadSetup returns true, NewSetupReadyToLaunch
         /// is true and this yields InstallNewSetupCommand.
         /// </summary>
-        public ICommand CurrentAction => NewSetupReadyToLaunch ? InstallNewSetupCommand : (ICommand)DownloadCommand;
+        public ICommand CurrentAction => NewSetupReadyToLaunch ? InstallNewSetupCommand : DownloadCommand;
 
         public event EventHandler ClosingRequest;
 
@@ -446,12 +445,10 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
                 // error message, depending on the success flag.
                 var (success, text) = await _requestHelper.RequestTrial(Translation, _email,
                     _editionDownloadRequestProp, _setupStatusProvider.Status.IsUpdate, RequestTrialUrl);
-                {
-                    var messageIcon = success ? MessageIcon.Success : MessageIcon.Error;
-                    var message = new MessageInteraction(text, MessageOptions.OK, messageIcon);
-                    _interactionRequest.Raise(message);
-                    IsRequesting = false;
-                }
+                var messageIcon = success ? MessageIcon.Success : MessageIcon.Error;
+                var message = new MessageInteraction(text, MessageOptions.OK, messageIcon);
+                _interactionRequest.Raise(message);
+                IsRequesting = false;
             }
             else
             {

@@ -72,21 +72,21 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
 
         private bool WaitForRunningApps(List<MutexName> mutexList)
         {
-            foreach (var mutexObj in mutexList)
+            foreach (var mutexName in mutexList)
             {
-                if (_mutexHelper.ExistsInOtherThread(mutexObj.Mutex))
+                if (_mutexHelper.ExistsInOtherThread(mutexName.Mutex))
                 {
-                    if (mutexObj.Mutex == MutexNames.Msi.Mutex)
+                    if (mutexName.Mutex == MutexNames.Msi.Mutex)
                     {
                         WarningMessage = Translation.MsiIsRunning;
                     }
                     else
                     {
-                        WarningMessage = Translation.FormatAppIsRunning(mutexObj.DisplayName);
+                        WarningMessage = Translation.FormatAppIsRunning(mutexName.DisplayName);
                     }
 
-                    _logger.Info("Waiting for application with mutex to close: " + mutexObj.Mutex);
-                    _mutexHelper.WaitForMutex(mutexObj.Mutex, TimeSpan.FromSeconds(1));
+                    _logger.Info("Waiting for application with mutex to close: " + mutexName.Mutex);
+                    _mutexHelper.WaitForMutex(mutexName.Mutex, TimeSpan.FromSeconds(1));
                     return true;
                 }
             }

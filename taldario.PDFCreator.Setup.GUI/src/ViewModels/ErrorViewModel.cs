@@ -37,12 +37,12 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public ErrorViewModel(ITranslationUpdater translationUpdater,
             ISetupStatusProvider setupStatusProvider,
             ISetupRunner setupRunner,
-            IUrlOpenCommand urlUrlOpenCommand)
+            IUrlOpenCommand urlOpenCommand)
             : base(translationUpdater)
         {
             _setupStatusProvider = setupStatusProvider;
             _setupRunner = setupRunner;
-            UrlOpenCommand = urlUrlOpenCommand;
+            UrlOpenCommand = urlOpenCommand;
 
             CloseCommand = new DelegateCommand(o => { ClosingRequest?.Invoke(this, EventArgs.Empty); });
         }

@@ -62,9 +62,9 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             {
                 if(progress.Total == 0)
                     return;
-                var tempProgress = progress.Current * 100 / progress.Total;
-                if (tempProgress > Progress)
-                    Progress = tempProgress;
+                var percent = progress.Current * 100 / progress.Total;
+                if (percent > Progress)
+                    Progress = percent;
             };
 
             var runInstallTask = RunInstall();

@@ -48,7 +48,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         private readonly IPDFCreatorRegistryHelper _pdfCreatorRegistryHelper;
         private readonly IRequestHelper _requestHelper;
         private readonly Lock _commandLock = new Lock();
-        private TaskCompletionSource<object> TaskCompletionSource;
+        private TaskCompletionSource<object> _taskCompletionSource;
         private UserInput _userInput;
         private bool _updateWasChecked;
         private bool _isRequestingTrial;
@@ -85,7 +85,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         public bool InstallPDFCreator { get; set; } = true;
 
         public bool ShowPdfArchitect => _editionProperties.OfferPdfArchitect == PdfArchitectOfferOptions.UserDecides
-                                        && !_architectHelper.IsLatestVersionIsInstalled();
+                                        && !_architectHelper.IsLatestVersionInstalled();
 
         public bool ShowHotFolder => _editionProperties.OfferHotFolder;
 
@@ -129,7 +129,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             get
             {
                 if (_editionProperties.OfferPdfArchitect == PdfArchitectOfferOptions.Disabled ||
-                    _architectHelper.IsLatestVersionIsInstalled() ||
+                    _architectHelper.IsLatestVersionInstalled() ||
                     !PdfArchitectIsSelected)
                 {
                     return Translation.FormatInstallInfo(_editionProperties.ProductName);
@@ -428,7 +428,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
                 return;
             }
 
-            TaskCompletionSource.SetResult(null);
+            _taskCompletionSource.SetResult(null);
         }
 
         private async Task<bool> QueryInstallPdfCreator()
@@ -647,11 +647,11 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         {
             _userInput = userInput;
             InitCompletedSource = new TaskCompletionSource<bool>();
-            TaskCompletionSource = new TaskCompletionSource<object>();
+            _taskCompletionSource = new TaskCompletionSource<object>();
             await Init();
             InitCompletedSource.SetResult(true);
 
-            await TaskCompletionSource.Task;
+            await _taskCompletionSource.Task;
         }
 
         private async Task Init()
@@ -703,7 +703,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
             var ctSource = new CancellationTokenSource();
             _ = Task.Run(async () =>
             {
-                await TaskCompletionSource.Task;
+                await _taskCompletionSource.Task;
                 ctSource.Cancel();
             }
             );
@@ -817,7 +817,7 @@ namespace taldario.PDFCreator.Setup.GUI.ViewModels
         private void GoToOfflineActivationExecute(object obj)
         {
             OfflineActivationIsEnabled = true;
-            TaskCompletionSource.SetResult(null);
+            _taskCompletionSource.SetResult(null);
         }
 
         private void UpdateHideCTABackground()

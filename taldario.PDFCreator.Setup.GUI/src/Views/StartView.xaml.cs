@@ -21,9 +21,9 @@ namespace taldario.PDFCreator.Setup.GUI.Views
         }
 
         /// <summary>
-        /// Wired to GotMouseCapture, not GotFocus, so it runs on mouse presses in the box.
+        /// Runs on mouse presses in the box, so a click selects the whole key.
         /// </summary>
-        private void UIElement_OnGotFocus(object sender, RoutedEventArgs e)
+        private void LicenseKeyBox_OnGotMouseCapture(object sender, RoutedEventArgs e)
         {
             LicenseKeyBox.SelectAll();
         }
@@ -37,7 +37,7 @@ namespace taldario.PDFCreator.Setup.GUI.Views
             ((IStartViewModel)DataContext).StartView_OnLoaded();
         }
 
-        private void OnLoaded(object sender, RoutedEventArgs e)
+        private void LicenseKeyBox_OnLoaded(object sender, RoutedEventArgs e)
         {
             FocusManager.SetFocusedElement(this, LicenseKeyBox);
             Keyboard.Focus(LicenseKeyBox);
