@@ -23,7 +23,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             if (cursorFile == null)
                 throw new ArgumentNullException("cursorFile can not be null, check if file exists in Resources.resx");
 
-            //Ressource Cursors need to be copied to a stream to handle scaling
+            //Resource Cursors need to be copied to a stream to handle scaling
             using (var memoryStream = new MemoryStream(cursorFile))
             {
                 return new Cursor(memoryStream);

@@ -27,7 +27,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             }
             catch (ActiveDirectoryObjectNotFoundException)
             {
-                // If the machine is not part of a domain we should search usersocally
+                // If the machine is not part of a domain we should search users locally
                 initial = Locations.LocalComputer;
             }
                 

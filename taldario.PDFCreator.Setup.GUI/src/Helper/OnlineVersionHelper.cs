@@ -17,15 +17,15 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         private readonly IEditionProperties _editionProperties;
         private readonly ICurrentVersionHelper _currentVersionHelper;
         private readonly IDownloader _downloader;
-        private readonly IReleaseInfoParser _changeParser;
+        private readonly IReleaseInfoParser _releaseInfoParser;
 
-        public OnlineVersionHelper(IEditionProperties editionProperties, ICurrentVersionHelper versionHelper,
-            IDownloader downloader, IReleaseInfoParser changeParser)
+        public OnlineVersionHelper(IEditionProperties editionProperties, ICurrentVersionHelper currentVersionHelper,
+            IDownloader downloader, IReleaseInfoParser releaseInfoParser)
         {
             _editionProperties = editionProperties;
-            _currentVersionHelper = versionHelper;
+            _currentVersionHelper = currentVersionHelper;
             _downloader = downloader;
-            _changeParser = changeParser;
+            _releaseInfoParser = releaseInfoParser;
         }
 
         private readonly SemaphoreSlim _loadingOnlineVersionSemaphore = new SemaphoreSlim(1);
@@ -84,7 +84,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
                     {
                         var changeLogJson = await RetrieveFileFromUrl(_editionProperties.ChangeLogUrl);
 
-                        releaseInfos = _changeParser.Parse(changeLogJson).
+                        releaseInfos = _releaseInfoParser.Parse(changeLogJson).
                             FindAll(release => release.Version > currentVersion);
                     }
 

@@ -47,13 +47,13 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
             string tempSetupFilePath = "";
             try
             {
-                var token = new CancellationTokenSource();
+                var cancellationTokenSource = new CancellationTokenSource();
 
-                var setupInfo = _pdfArchitectDownloadProperties.BuildUrl(additionalParameters);
+                var downloadUrl = _pdfArchitectDownloadProperties.BuildUrl(additionalParameters);
 
-                tempSetupFilePath = await _downloader.DownloadFileToDirectoryAsync(setupInfo, 
+                tempSetupFilePath = await _downloader.DownloadFileToDirectoryAsync(downloadUrl, 
                     "PdfArchitectInstaller.exe",
-                    _path.GetTempPath(), token.Token);
+                    _path.GetTempPath(), cancellationTokenSource.Token);
 
                 _logger.Info("Download completed");
                 _logger.Info("Download filepath is {0}", tempSetupFilePath);

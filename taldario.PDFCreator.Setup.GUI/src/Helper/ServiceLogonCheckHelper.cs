@@ -15,7 +15,7 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
         /// <summary>
         ///     Returns true if the username and password are valid.
         /// </summary>
-        /// <param name="fullName">Username consisting of Domain and Username; Domailn and Username separated with "\"</param>
+        /// <param name="fullName">Username consisting of Domain and Username; Domain and Username separated with "\"</param>
         /// <param name="password">user password</param>
         public bool CanLogon(string fullName, string password)
         {

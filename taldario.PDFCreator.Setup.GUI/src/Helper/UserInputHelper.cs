@@ -11,6 +11,7 @@ using taldario.PDFCreator.Setup.Shared.Interfaces;
 using taldario.PDFCreator.Setup.Shared.Translations;
 using taldario.PDFCreator.Setup.GUI.Workflow;
 using SystemInterface.Microsoft.Win32;
+using ProjectConstants;
 
 namespace taldario.PDFCreator.Setup.GUI.Helper
 {
@@ -45,18 +46,18 @@ namespace taldario.PDFCreator.Setup.GUI.Helper
 
         public UserInput GenerateDefaultUserInput()
         {
-            var userInputHelper = new UserInput();
+            var userInput = new UserInput();
 
-            var value = _registry.GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\taldario\PDFCreator", "SetupLanguage", null);
+            var value = _registry.GetValue(WindowsInformation.RegkeyHklmPDFCreator, "SetupLanguage", null);
             // Only a null result falls back to the UI culture; an empty string read from the
             // registry is kept as the language code.
             if (value != null)
-                userInputHelper.LanguageIso2LetterCode = value.ToString();
+                userInput.LanguageIso2LetterCode = value.ToString();
             else
-                userInputHelper.LanguageIso2LetterCode = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+                userInput.LanguageIso2LetterCode = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
             
-            userInputHelper.InstallDirectory = _defaultInstallPathProvider.GetPath();
-            return userInputHelper;
+            userInput.InstallDirectory = _defaultInstallPathProvider.GetPath();
+            return userInput;
         }
     }
 }

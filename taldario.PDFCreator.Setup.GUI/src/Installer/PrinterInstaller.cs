@@ -145,7 +145,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
 
             try
             {
-                var printerHelperSource = _runtimeFileLocationProvider.PrinterHelperPath;;
+                var printerHelperSource = _runtimeFileLocationProvider.PrinterHelperPath;
                 var printerHelperTarget = PathSafe.Combine(installDir, "PrinterHelper.exe");
 
                 try
@@ -165,21 +165,21 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                 var portApplicationExe = PathSafe.Combine(installDir, "PDFCreator-cli.exe");
                 var printerName = "PDFCreator";
 
-                bool mainSucceded;
+                bool mainSucceeded;
                 // Installing or updating printer
                 if (_printerHelper.GetPdfCreatorPrinters().Any())
                 {
                     _logger.Warn("Updating printers");
-                    mainSucceded = await RunUpdatePrinter(printerHelperTarget, portApplicationExe, isServerEdition);
+                    mainSucceeded = await RunUpdatePrinter(printerHelperTarget, portApplicationExe, isServerEdition);
                 }
                 else
                 {
                     _logger.Warn("Installing printers");
-                    mainSucceded = await RunInstallPrinter(printerHelperTarget, portApplicationExe, printerName, isServerEdition);
+                    mainSucceeded = await RunInstallPrinter(printerHelperTarget, portApplicationExe, printerName, isServerEdition);
                 }
 
                 // Installing or updating printer failed, trying to repair
-                if (!mainSucceded)
+                if (!mainSucceeded)
                 {
                     _logger.Warn("Installing printers failed, trying to repair the printers");
                     await RunRepairPrinter(printerHelperTarget, portApplicationExe, printerName);

@@ -311,14 +311,14 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
                     SaveLicenseData();
                 }
 
-                var uninstallResult = await UninstallMsi(dontRevokeLicense);
+                var uninstallExitCode = await UninstallMsi(dontRevokeLicense);
                 // The exit code alone is not relied on. The installed state is checked again, and
                 // if the product is still reported, a Failure with ExitReason.UninstallProduct
                 // carries the msiexec code.
                 if (_msiHelper.IsProductInstalled(_editionProperties.MsiUpgradeCodeGuid))
                 {
                     _logger.Error("Failed to uninstall the current PDFCreator (msi).");
-                    return new InstallResult(uninstallResult, ExitReason.UninstallProduct, ExitStatus.Failure);
+                    return new InstallResult(uninstallExitCode, ExitReason.UninstallProduct, ExitStatus.Failure);
                 }
 
                 if (isLicensedEdition && !dontRevokeLicense)
@@ -359,12 +359,12 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
             }
 
             _logger.Info("Starting " + setupProgramName + " uninstallation");
-            var exitReason = await UninstallMsiProduct();
-            _logger.Info($"Finished {setupProgramName} uninstallation with result: {exitReason}");
+            var uninstallResult = await UninstallMsiProduct();
+            _logger.Info($"Finished {setupProgramName} uninstallation with result: {uninstallResult}");
 
-            if (exitReason.ExitReason == ExitReason.UninstallProduct)
+            if (uninstallResult.ExitReason == ExitReason.UninstallProduct)
             {
-                return exitReason;
+                return uninstallResult;
             }
 
             return new InstallResult(0, ExitReason.None, ExitStatus.Success);
@@ -453,7 +453,7 @@ namespace taldario.PDFCreator.Setup.GUI.Installer
         /// </summary>
         private void WriteSetupLanguageToRegistry(UserInput userInput)
         {
-            //write used lanugage to HKLM
+            //write used language to HKLM
             try
             {
                 var pdfCreatorRegistryHelper = new PDFCreatorRegistryHelper(_registry, _editionProperties);

@@ -11,7 +11,7 @@ using taldario.PDFCreator.Setup.Shared;
 
 namespace taldario.PDFCreator.Setup.GUI.Workflow
 {
-    public class StartStep : WorklflowStepBase<StartViewModel, StartView>
+    public class StartStep : WorkflowStepBase<StartViewModel, StartView>
     {
         public StartStep(StartViewModel viewModel, StartView userControl) : base(viewModel, userControl,
             WorkflowStep.Start)
@@ -19,7 +19,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class TrialExpiredStep : WorklflowStepBase<TrialExpiredViewModel, TrialExpiredView>
+    public class TrialExpiredStep : WorkflowStepBase<TrialExpiredViewModel, TrialExpiredView>
     {
         public TrialExpiredStep(TrialExpiredViewModel viewModel, TrialExpiredView userControl) : base(viewModel,
             userControl,
@@ -28,7 +28,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class OfflineActivationStep : WorklflowStepBase<OfflineActivationViewModel, OfflineActivationView>
+    public class OfflineActivationStep : WorkflowStepBase<OfflineActivationViewModel, OfflineActivationView>
     {
         public OfflineActivationStep(OfflineActivationViewModel viewModel, OfflineActivationView userControl) : base(
             viewModel, userControl, WorkflowStep.OfflineActivation)
@@ -36,7 +36,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ServiceConfigStepServer : WorklflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
+    public class ServiceConfigStepServer : WorkflowStepBase<ServiceConfigViewModelServer, ServiceConfigView>
     {
         /// <summary>
         /// Uses the same view as the terminal server step below.
@@ -47,7 +47,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ServiceConfigStepTerminalServer : WorklflowStepBase<ServiceConfigViewModelTerminalServer,
+    public class ServiceConfigStepTerminalServer : WorkflowStepBase<ServiceConfigViewModelTerminalServer,
         ServiceConfigView>
     {
         /// <summary>
@@ -61,7 +61,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class CheckForRunningAppsStep : WorklflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
+    public class CheckForRunningAppsStep : WorkflowStepBase<CheckForRunningAppsViewModel, CheckRunningAppsView>
     {
         public CheckForRunningAppsStep(CheckForRunningAppsViewModel viewModel, CheckRunningAppsView userControl) : base(
             viewModel, userControl, WorkflowStep.CheckForRunningApps)
@@ -69,7 +69,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ProgressStep : WorklflowStepBase<ProgressViewModel, ProgressView>
+    public class ProgressStep : WorkflowStepBase<ProgressViewModel, ProgressView>
     {
         public ProgressStep(ProgressViewModel viewModel, ProgressView userControl) : base(viewModel, userControl,
             WorkflowStep.InstallationProgress)
@@ -80,7 +80,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// <summary>
     /// Differs from ProgressStep only in its view model; the view and id are the same.
     /// </summary>
-    public class ProgressAdOfferStep : WorklflowStepBase<ProgressAdOfferViewModel, ProgressView>
+    public class ProgressAdOfferStep : WorkflowStepBase<ProgressAdOfferViewModel, ProgressView>
     {
         public ProgressAdOfferStep(ProgressAdOfferViewModel viewModel, ProgressView userControl) : base(viewModel,
             userControl, WorkflowStep.InstallationProgress)
@@ -88,7 +88,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ArchitectSecondChanceStep : WorklflowStepBase<ArchitectSecondChanceViewModel,
+    public class ArchitectSecondChanceStep : WorkflowStepBase<ArchitectSecondChanceViewModel,
         ArchitectSecondChanceView>
     {
         /// <summary>
@@ -100,7 +100,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class ArchitectBusinessStep : WorklflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
+    public class ArchitectBusinessStep : WorkflowStepBase<ArchitectBusinessViewModel, ArchitectBusinessView>
     {
         public ArchitectBusinessStep(ArchitectBusinessViewModel viewModel, ArchitectBusinessView userControl) : base(
             viewModel, userControl, WorkflowStep.StartWindow)
@@ -108,7 +108,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class FinalStep : WorklflowStepBase<FinalViewModel, FinalView>
+    public class FinalStep : WorkflowStepBase<FinalViewModel, FinalView>
     {
         public FinalStep(FinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl,
             WorkflowStep.Final)
@@ -116,7 +116,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class FreeFinalStep : WorklflowStepBase<FreeFinalViewModel, FinalView>
+    public class FreeFinalStep : WorkflowStepBase<FreeFinalViewModel, FinalView>
     {
         public FreeFinalStep(FreeFinalViewModel viewModel, FinalView userControl) : base(viewModel, userControl,
             WorkflowStep.Final)
@@ -124,7 +124,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
         }
     }
 
-    public class BlockedInEnvironmentStep : WorklflowStepBase<BlockedInEnvironmentViewModel, BlockedInEnvironmentView>
+    public class BlockedInEnvironmentStep : WorkflowStepBase<BlockedInEnvironmentViewModel, BlockedInEnvironmentView>
     {
         public BlockedInEnvironmentStep(BlockedInEnvironmentViewModel viewModel, BlockedInEnvironmentView userControl) :
             base(viewModel, userControl, WorkflowStep.BlockedInEnvironment)
@@ -136,7 +136,7 @@ namespace taldario.PDFCreator.Setup.GUI.Workflow
     /// Adds ShowError through IErrorStep and keeps a typed view model reference, because the base
     /// class stores only the interface.
     /// </summary>
-    public class ErrorStep : WorklflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
+    public class ErrorStep : WorkflowStepBase<ErrorViewModel, ErrorView>, IErrorStep
     {
         private readonly ErrorViewModel _viewModel;
 
