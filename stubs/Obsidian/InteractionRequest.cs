@@ -18,7 +18,7 @@ namespace taldario.Obsidian.Trigger
         {
             var completion = new TaskCompletionSource<T>();
             var dispatcher = Application.Current?.Dispatcher ?? Dispatcher.CurrentDispatcher;
-            dispatcher.BeginInvoke((Action)(() =>
+            dispatcher.BeginInvoke(() =>
             {
                 try
                 {
@@ -29,7 +29,7 @@ namespace taldario.Obsidian.Trigger
                 {
                     completion.SetException(ex);
                 }
-            }));
+            });
             return completion.Task;
         }
     }

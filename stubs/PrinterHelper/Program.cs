@@ -61,13 +61,13 @@ namespace PrinterHelperTool
                     var kind = (options.ContainsKey("server") ? " for the server" : "") + (options.ContainsKey("packageaware") ? " with a package-aware driver" : "");
                     foreach (var name in names)
                     {
-                        var taken = store.Printers.FindIndex(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
-                        if (taken >= 0 && command == "installprinter")
+                        var existingIndex = store.Printers.FindIndex(p => p.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+                        if (existingIndex >= 0 && command == "installprinter")
                             return $"printer \"{name}\" exists";
-                        if (taken >= 0)
-                            store.Printers.RemoveAt(taken);
+                        if (existingIndex >= 0)
+                            store.Printers.RemoveAt(existingIndex);
                         store.Printers.Add((name, port));
-                        log.Add($"Printer \"{name}\" {(taken >= 0 ? "repaired" : "installed")}{kind} on port {port}");
+                        log.Add($"Printer \"{name}\" {(existingIndex >= 0 ? "repaired" : "installed")}{kind} on port {port}");
                     }
                     return null;
                 case "updateprinter":

@@ -21,7 +21,7 @@ namespace WixSharp.UI
         private static readonly string[] Actions = { "InstallValidate", "RemoveExistingProducts", "InstallFiles", "RegisterProduct", "InstallFinalize" };
         private readonly Dictionary<string, string> _package;
 
-        public GenericSetup(string msiFile, bool enableLoging = true)
+        public GenericSetup(string msiFile, bool enableLogging = true)
         {
             _package = File.ReadAllLines(msiFile)
                 .Where(line => line.Contains("="))
@@ -30,7 +30,7 @@ namespace WixSharp.UI
             ProductName = Property(_package, "ProductName");
             ProductVersion = Property(_package, "ProductVersion");
             IsCurrentlyInstalled = AppSearch.GetProductName(Property(_package, "ProductCode")) != null;
-            if (enableLoging)
+            if (enableLogging)
                 LogFile = Path.Combine(Path.GetTempPath(), Path.GetFileNameWithoutExtension(msiFile) + ".log");
         }
 

@@ -57,11 +57,11 @@ namespace taldario.PDFCreator.Setup.GUI.Tests
         [TestCase("/DeferLicenseCheck", "/LicenseKey=ABCDE-12345", ExitReason.FailedLicenseCheck)]
         [TestCase("/DeferLicenseCheck", "/Dir={file}/Sub", ExitReason.BlockedInstallationDirectoryAccess)]
         [TestCase("/DeferLicenseCheck", "/ServiceUsername=.\\Printing", ExitReason.FailedServiceLogonCheck)]
-        public void VerySilentInstall_StopsBeforeThePackage_WhenACheckFails(string arg1, string arg2, ExitReason expected)
+        public void VerySilentInstall_StopsBeforeThePackage_WhenACheckFails(string firstSwitch, string secondSwitch, ExitReason expected)
         {
             _setup.CanLogon = false;
 
-            var exitReason = Run("", arg1, arg2.Replace("{file}", Path.Combine(_setup.Dir, "PrinterHelper.exe")));
+            var exitReason = Run("", firstSwitch, secondSwitch.Replace("{file}", Path.Combine(_setup.Dir, "PrinterHelper.exe")));
 
             Assert.AreEqual(expected, exitReason);
             Assert.AreEqual(expected, _setup.Status.Status.ExitReason);

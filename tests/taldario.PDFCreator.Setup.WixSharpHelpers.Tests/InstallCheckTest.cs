@@ -30,10 +30,10 @@ namespace WixSharpHelpers.Tests
         // Serves the given number of requests on 127.0.0.1 with the given status; returns (url, body) of each.
         private static Task<List<(string Url, string Body)>> Serve(int count, HttpStatusCode status, out string baseUrl)
         {
-            var port = new TcpListener(IPAddress.Loopback, 0);
-            port.Start();
-            baseUrl = $"http://127.0.0.1:{((IPEndPoint)port.LocalEndpoint).Port}/";
-            port.Stop();
+            var freePortListener = new TcpListener(IPAddress.Loopback, 0);
+            freePortListener.Start();
+            baseUrl = $"http://127.0.0.1:{((IPEndPoint)freePortListener.LocalEndpoint).Port}/";
+            freePortListener.Stop();
             var listener = new HttpListener();
             listener.Prefixes.Add(baseUrl);
             listener.Start();

@@ -27,7 +27,7 @@ namespace taldario.PDFCreator.Setup.GUI.Views
             var rawActivationTextBox = (TextBox) sender;
             // Deferred through the dispatcher so the selection is made after the current mouse or
             // focus handling, which would otherwise reset it to a caret.
-            rawActivationTextBox.Dispatcher.BeginInvoke((Action) (() => { rawActivationTextBox.SelectAll(); }));
+            rawActivationTextBox.Dispatcher.BeginInvoke(() => { rawActivationTextBox.SelectAll(); });
         }
 
         private void ActivationStringTextBox_OnLoaded(object sender, RoutedEventArgs e)
